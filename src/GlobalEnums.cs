@@ -1,0 +1,23 @@
+#region File Description
+//-----------------------------------------------------------------------------
+// GlobalEnums.cs
+//-----------------------------------------------------------------------------
+#endregion
+
+#region Using Statements
+using System;
+#endregion
+
+namespace AlliedAssaultSquadron
+{
+    internal enum Explode { One, Two, Three, Four, Five, None };
+    /// <summary>
+    /// This is an enum defining the spawn hole we should use.
+    /// </summary>
+    internal enum Spawn { One, Two, Three, Four };
+    /// <summary>
+    /// Enum for the levels, so we dont have to hard code in the class names
+    /// for every level.
+    /// </summary>
+    internal enum Level { levelOne, levelTwo, levelThree, levelFour, levelFive, levelSix };
+}
