@@ -20,4 +20,9 @@ namespace AlliedAssaultSquadron
     /// for every level.
     /// </summary>
     internal enum Level { levelOne, levelTwo, levelThree, levelFour, levelFive, levelSix };
+    /// <summary>
+    /// The power-ups, by number: power-up i is texture PowerUp{i} and NewPlayer.PlayerPower
+    /// switches on it. force is the defence shield (a force field); none (20) is no power-up.
+    /// </summary>
+    internal enum Powerup { caliber, cluster, bombRefill, scatterShotTwo, scatterShotThree, scatterShot, force, airStrike, none = 20 };
 }

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
 using EasyStorage;
@@ -242,7 +241,7 @@ namespace AlliedAssaultSquadron
             Vector2 logoPosition = viewportSize / 2;
             Rectangle l = new Rectangle((int)logoPosition.X, (int)logoPosition.Y, gradientTexture.Width, gradientTexture.Height);
 
-            Color color = new Color(255, 255, 255, TransitionAlpha);
+            Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
             //Now draw the popup to the screen 
             spriteBatch.Begin();

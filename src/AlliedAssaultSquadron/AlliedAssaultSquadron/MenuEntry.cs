@@ -177,7 +177,7 @@ namespace AlliedAssaultSquadron
                 selectionFade = Math.Max(selectionFade - fadeSpeed, 0);
 
             currentFrame.X = (int)(result);
-            currentFrame.Y = (int)(result / 4);
+            currentFrame.Y = rank / 4;
         }
 
 

@@ -1,0 +1,61 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace AlliedAssaultSquadron
+{
+    class LevelSixStartScreen : MenuScreen
+    {
+        Texture2D[] allTextures;
+
+        #region Initialization
+        public LevelSixStartScreen(Texture2D[] textures)
+            : base("Level 6: The Last Stand")
+        {
+            IsPopup = false;
+            GlobalClass.GlobalVar = true;
+
+            allTextures = textures;
+
+            GlobalClass.IsLevelSixStart = true;
+            GlobalClass.IsLevelSix = true;
+            GlobalClass.CurrentLevel = Level.levelSix;
+
+            // Create our menu entry
+            MenuEntry ContinueToGameMenuEntry = new MenuEntry("");
+
+            // Hook up menu event handlers.
+            ContinueToGameMenuEntry.Selected += ContinueToGame;
+
+            // Add entry to the menu.
+            MenuEntries.Add(ContinueToGameMenuEntry);
+        }
+        #endregion
+
+        #region Handle Input
+
+        /// <summary>
+        /// Event handler for when a menu entry is selected.
+        /// </summary>
+        void ContinueToGame(object sender, PlayerIndexEventArgs e)
+        {
+            GlobalClass.GlobalVar = false;
+            GlobalClass.IsLevelSixStart = false;
+
+            ExitScreen();
+
+            // Create the gameplay screen and add it to the
+            // screen manager through the loading screen.
+            LoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
+                               new GameplayScreen(allTextures));
+        }
+
+        /// <summary>
+        /// Cancelling does nothing on the level start screen.
+        /// </summary>
+        protected override void OnCancel(PlayerIndex playerIndex)
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace AlliedAssaultSquadron.Tests
+{
+    [Collection("Game")]
+    public class LevelFlowTests
+    {
+        static readonly Type[] StartScreens =
+        {
+            typeof(LevelOneStartScreen), typeof(LevelTwoStartScreen), typeof(LevelThreeStartScreen),
+            typeof(LevelFourStartScreen), typeof(LevelFiveStartScreen), typeof(LevelSixStartScreen),
+        };
+
+        static Texture2D[] BlankTextures(GameHarness game)
+        {
+            Texture2D blank = new Texture2D(game.Game.GraphicsDevice, 1, 1);
+
+            return Enumerable.Repeat(blank, 35).ToArray();
+        }
+
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        [InlineData(5)]
+        [InlineData(6)]
+        public void StartScreenPlaysItsLevelAndTheBeatenBossLeadsOn(int level)
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                Texture2D[] textures = BlankTextures(game);
+                GameScreen start = (GameScreen)Activator.CreateInstance(StartScreens[level - 1], new object[] { textures });
+
+                LoadingScreen.Load(game.ScreenManager, false, null, new BackgroundScreen(), start);
+                game.RunUntilTop(start.GetType());
+                game.Press(Keys.Enter);
+
+                GameplayScreen gameplay = game.RunUntilTop<GameplayScreen>(600);
+                Assert.Equal((Level)(level - 1), GlobalClass.CurrentLevel);
+                Assert.False(GlobalClass.GlobalVar);
+
+                // The boss is beaten and the players' fly-out is over.
+                gameplay.theBoss.isDefeated = true;
+                gameplay.endLevelPlayerAnimationTimer = 16;
+                game.RunUntilTop<LevelOneEndScreen>();
+                Assert.True(GlobalClass.IsLevelEnd);
+
+                game.Press(Keys.Enter);
+
+                if (level < 6)
+                {
+                    game.RunUntilTop(StartScreens[level]);
+                    Assert.Equal((Level)level, GlobalClass.CurrentLevel);
+                }
+                else
+                {
+                    game.RunUntilTop<MainMenuScreen>();
+                    Assert.False(GlobalClass.IsGameStarted);
+                }
+
+                Assert.False(GlobalClass.IsLevelEnd);
+                Assert.Contains(game.Screens, screen => screen is BackgroundScreen);
+            }
+        }
+
+        [Theory]
+        [InlineData(Level.levelTwo, typeof(LevelTwoStartScreen))]
+        [InlineData(Level.levelThree, typeof(LevelThreeStartScreen))]
+        [InlineData(Level.levelSix, typeof(LevelSixStartScreen))]
+        public void GameOverRestartOpensTheStartScreenOfTheLevelBeingPlayed(Level level, Type startScreen)
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GlobalClass.CurrentLevel = level;
+
+                GameOverScreen gameOver = new GameOverScreen(game.Game.Services, BlankTextures(game), new NewPlayer[0],
+                    game.ScreenManager.SpriteBatch, new Rectangle(0, 0, 1280, 720), new GameTime());
+                LoadingScreen.Load(game.ScreenManager, false, PlayerIndex.One, gameOver);
+                game.RunUntilTop<GameOverScreen>();
+
+                game.Press(Keys.Enter);
+                game.RunUntilTop<MessageBoxScreen>();
+                game.Press(Keys.Enter);
+
+                game.RunUntilTop(startScreen);
+                Assert.Equal(level, GlobalClass.CurrentLevel);
+            }
+        }
+    }
+}
