@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using AlliedAssaultSquadron;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -37,6 +39,12 @@ namespace AlliedAssaultSquadron.Tests
             GlobalClass.Data = null;
             GlobalClass.CurrentLevel = Level.levelOne;
             GlobalSave.SaveDevice = null;
+
+            // Disposing a game shuts the sound system down for good; open it again
+            // for this one, as a new process would.
+            FieldInfo soundState = typeof(SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic);
+            soundState.SetValue(null, Enum.ToObject(soundState.FieldType, 0));
+            SoundEffect.Initialize();
 
             Game = new AlliedAssaultSquadronGame();
             Game.Exiting += (sender, e) => HasExited = true;
@@ -74,6 +82,17 @@ namespace AlliedAssaultSquadron.Tests
         public T Top<T>() where T : GameScreen
         {
             return Screens.LastOrDefault() as T;
+        }
+
+        /// <summary>
+        /// Takes the splash off and brings the screens on through the loading screen.
+        /// </summary>
+        public void Show(PlayerIndex? controllingPlayer, params GameScreen[] screens)
+        {
+            foreach (GameScreen screen in Screens)
+                ScreenManager.RemoveScreen(screen);
+
+            LoadingScreen.Load(ScreenManager, false, controllingPlayer, screens);
         }
 
         public void Frames(int count)

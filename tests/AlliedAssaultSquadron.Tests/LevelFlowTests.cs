@@ -37,7 +37,7 @@ namespace AlliedAssaultSquadron.Tests
                 Texture2D[] textures = BlankTextures(game);
                 GameScreen start = (GameScreen)Activator.CreateInstance(StartScreens[level - 1], new object[] { textures });
 
-                LoadingScreen.Load(game.ScreenManager, false, null, new BackgroundScreen(), start);
+                game.Show(null, new BackgroundScreen(), start);
                 game.RunUntilTop(start.GetType());
                 game.Press(Keys.Enter);
 
@@ -70,26 +70,26 @@ namespace AlliedAssaultSquadron.Tests
         }
 
         [Theory]
-        [InlineData(Level.levelTwo, typeof(LevelTwoStartScreen))]
-        [InlineData(Level.levelThree, typeof(LevelThreeStartScreen))]
-        [InlineData(Level.levelSix, typeof(LevelSixStartScreen))]
-        public void GameOverRestartOpensTheStartScreenOfTheLevelBeingPlayed(Level level, Type startScreen)
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(6)]
+        public void GameOverRestartOpensTheStartScreenOfTheLevelBeingPlayed(int level)
         {
             using (GameHarness game = new GameHarness())
             {
-                GlobalClass.CurrentLevel = level;
+                GlobalClass.CurrentLevel = (Level)(level - 1);
 
                 GameOverScreen gameOver = new GameOverScreen(game.Game.Services, BlankTextures(game), new NewPlayer[0],
                     game.ScreenManager.SpriteBatch, new Rectangle(0, 0, 1280, 720), new GameTime());
-                LoadingScreen.Load(game.ScreenManager, false, PlayerIndex.One, gameOver);
+                game.Show(PlayerIndex.One, gameOver);
                 game.RunUntilTop<GameOverScreen>();
 
                 game.Press(Keys.Enter);
                 game.RunUntilTop<MessageBoxScreen>();
                 game.Press(Keys.Enter);
 
-                game.RunUntilTop(startScreen);
-                Assert.Equal(level, GlobalClass.CurrentLevel);
+                game.RunUntilTop(StartScreens[level - 1]);
+                Assert.Equal((Level)(level - 1), GlobalClass.CurrentLevel);
             }
         }
     }

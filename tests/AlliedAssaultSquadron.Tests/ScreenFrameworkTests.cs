@@ -9,14 +9,6 @@ namespace AlliedAssaultSquadron.Tests
     [Collection("Game")]
     public class ScreenFrameworkTests
     {
-        /// <summary>
-        /// Replaces the splash with the given screens, as the game's own flow would.
-        /// </summary>
-        static void Show(GameHarness game, params GameScreen[] screens)
-        {
-            LoadingScreen.Load(game.ScreenManager, false, null, screens);
-        }
-
         static Texture2D[] BlankTextures(GameHarness game)
         {
             Texture2D blank = new Texture2D(game.Game.GraphicsDevice, 1, 1);
@@ -29,7 +21,7 @@ namespace AlliedAssaultSquadron.Tests
         {
             using (GameHarness game = new GameHarness())
             {
-                Show(game, new BackgroundScreen(), new MainMenuScreen(BlankTextures(game)));
+                game.Show(null, new BackgroundScreen(), new MainMenuScreen(BlankTextures(game)));
                 game.RunUntilTop<MainMenuScreen>();
 
                 // Five steps down through four entries lands on the second: Options.
@@ -55,7 +47,7 @@ namespace AlliedAssaultSquadron.Tests
         {
             using (GameHarness game = new GameHarness())
             {
-                Show(game, new MainMenuScreen(BlankTextures(game)));
+                game.Show(null, new MainMenuScreen(BlankTextures(game)));
                 MainMenuScreen menu = game.RunUntilTop<MainMenuScreen>();
 
                 game.ScreenManager.AddScreen(new MessageBoxScreen("Popup", false), null);
@@ -75,11 +67,11 @@ namespace AlliedAssaultSquadron.Tests
         {
             using (GameHarness game = new GameHarness())
             {
-                Show(game, new MainMenuScreen(BlankTextures(game)));
+                game.Show(null, new MainMenuScreen(BlankTextures(game)));
                 game.RunUntilTop<MainMenuScreen>();
                 game.ScreenManager.AddScreen(new CreditsMenuScreen(), null);
 
-                Show(game, new BackgroundScreen(), new MessageBoxScreen("Next", false));
+                LoadingScreen.Load(game.ScreenManager, false, null, new BackgroundScreen(), new MessageBoxScreen("Next", false));
                 game.RunUntilTop<MessageBoxScreen>();
 
                 Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MessageBoxScreen) },
@@ -100,7 +92,7 @@ namespace AlliedAssaultSquadron.Tests
                     box.Accepted += (sender, e) => accepted++;
                     box.Cancelled += (sender, e) => cancelled++;
 
-                    Show(game, box);
+                    game.Show(null, box);
                     game.RunUntilTop<MessageBoxScreen>();
                     game.Press(key);
                     game.Frames(30);
