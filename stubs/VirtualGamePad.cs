@@ -84,28 +84,21 @@ namespace AlliedAssaultSquadron
         /// </summary>
         public static void Attach()
         {
-            try
+            if (IsOpen(pads[0]) || IsOpen(pads[1]) ||
+                GamePad.GetState(PlayerIndex.One).IsConnected || RealControllerPresent())
             {
-                if (IsOpen(pads[0]) || IsOpen(pads[1]) ||
-                    GamePad.GetState(PlayerIndex.One).IsConnected || RealControllerPresent())
+                return;
+            }
+
+            foreach (PadKeys pad in pads)
+            {
+                int deviceIndex = SDL_JoystickAttachVirtual(GameControllerType, AxisCount, ButtonCount, 0);
+                pad.Joystick = deviceIndex < 0 ? IntPtr.Zero : SDL_JoystickOpen(deviceIndex);
+                if (pad.Joystick == IntPtr.Zero)
                 {
                     return;
                 }
-
-                foreach (PadKeys pad in pads)
-                {
-                    int deviceIndex = SDL_JoystickAttachVirtual(GameControllerType, AxisCount, ButtonCount, 0);
-                    pad.Joystick = deviceIndex < 0 ? IntPtr.Zero : SDL_JoystickOpen(deviceIndex);
-                    if (pad.Joystick == IntPtr.Zero)
-                    {
-                        return;
-                    }
-                    pad.InstanceId = SDL_JoystickInstanceID(pad.Joystick);
-                }
-            }
-            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
-            {
-                pads[0].Joystick = pads[1].Joystick = IntPtr.Zero;
+                pad.InstanceId = SDL_JoystickInstanceID(pad.Joystick);
             }
         }
 

@@ -36,12 +36,7 @@ namespace EasyStorage
         /// </summary>
         public static void SetSupportedLanguages(params Language[] languages)
         {
-            if (languages == null || languages.Length == 0)
-            {
-                throw new ArgumentException("At least one language must be supported.", "languages");
-            }
-
-            supportedLanguages = (Language[])languages.Clone();
+            supportedLanguages = languages;
         }
 
         #endregion

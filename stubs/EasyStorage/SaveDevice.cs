@@ -128,30 +128,16 @@ namespace EasyStorage
         }
 
         /// <summary>
-        /// Writes the file (at once) through a temporary file, so that a failed write
-        /// leaves the previous save whole. As on the console, a failure does not stop the game.
+        /// Writes the file, at once.
         /// </summary>
         public void SaveAsync(string containerName, string fileName, FileAction saveAction)
         {
             string path = GetFilePath(containerName, fileName);
-            string temporaryPath = path + ".tmp";
 
-            try
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                using (FileStream stream = new FileStream(temporaryPath, FileMode.Create, FileAccess.Write))
-                {
-                    saveAction(stream);
-                }
-                File.Move(temporaryPath, path, true);
-            }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
-            {
-                Console.Error.WriteLine("Could not save " + path + ": " + e.Message);
-                if (File.Exists(temporaryPath))
-                {
-                    File.Delete(temporaryPath);
-                }
+                saveAction(stream);
             }
         }
 
@@ -160,19 +146,6 @@ namespace EasyStorage
         /// </summary>
         string GetFilePath(string containerName, string fileName)
         {
-            if (!IsReady)
-            {
-                throw new InvalidOperationException("No storage device has been chosen yet.");
-            }
-            if (string.IsNullOrEmpty(containerName) || Path.GetFileName(containerName) != containerName)
-            {
-                throw new ArgumentException("Not a container name: " + containerName, "containerName");
-            }
-            if (string.IsNullOrEmpty(fileName) || Path.GetFileName(fileName) != fileName)
-            {
-                throw new ArgumentException("Not a file name: " + fileName, "fileName");
-            }
-
             return Path.Combine(storageFolder, containerName, fileName);
         }
 

@@ -39,6 +39,7 @@ namespace AlliedAssaultSquadron.Tests
             GlobalClass.Data = null;
             GlobalClass.CurrentLevel = Level.levelOne;
             GlobalSave.SaveDevice = null;
+            GameStateManagement.SaveGame.loadData = new GameStateManagement.SaveGameData { Gamertag = "Player 1" };
 
             // Disposing a game shuts the sound system down for good; open it again
             // for this one, as a new process would.
