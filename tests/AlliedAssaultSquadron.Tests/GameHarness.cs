@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using AlliedAssaultSquadron;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -94,6 +95,16 @@ namespace AlliedAssaultSquadron.Tests
                 ScreenManager.RemoveScreen(screen);
 
             LoadingScreen.Load(ScreenManager, false, controllingPlayer, screens);
+        }
+
+        /// <summary>
+        /// Stands in for the title's menu textures where a test opens a menu itself.
+        /// </summary>
+        public Texture2D[] BlankTextures()
+        {
+            Texture2D blank = new Texture2D(Game.GraphicsDevice, 1, 1);
+
+            return Enumerable.Repeat(blank, 35).ToArray();
         }
 
         public void Frames(int count)

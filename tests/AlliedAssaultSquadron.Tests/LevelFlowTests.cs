@@ -16,13 +16,6 @@ namespace AlliedAssaultSquadron.Tests
             typeof(LevelFourStartScreen), typeof(LevelFiveStartScreen), typeof(LevelSixStartScreen),
         };
 
-        static Texture2D[] BlankTextures(GameHarness game)
-        {
-            Texture2D blank = new Texture2D(game.Game.GraphicsDevice, 1, 1);
-
-            return Enumerable.Repeat(blank, 35).ToArray();
-        }
-
         [Theory]
         [InlineData(1)]
         [InlineData(2)]
@@ -34,7 +27,7 @@ namespace AlliedAssaultSquadron.Tests
         {
             using (GameHarness game = new GameHarness())
             {
-                Texture2D[] textures = BlankTextures(game);
+                Texture2D[] textures = game.BlankTextures();
                 GameScreen start = (GameScreen)Activator.CreateInstance(StartScreens[level - 1], new object[] { textures });
 
                 game.Show(null, new BackgroundScreen(), start);
@@ -79,7 +72,7 @@ namespace AlliedAssaultSquadron.Tests
             {
                 GlobalClass.CurrentLevel = (Level)(level - 1);
 
-                GameOverScreen gameOver = new GameOverScreen(game.Game.Services, BlankTextures(game), new NewPlayer[0],
+                GameOverScreen gameOver = new GameOverScreen(game.Game.Services, game.BlankTextures(), new NewPlayer[0],
                     game.ScreenManager.SpriteBatch, new Rectangle(0, 0, 1280, 720), new GameTime());
                 game.Show(PlayerIndex.One, gameOver);
                 game.RunUntilTop<GameOverScreen>();

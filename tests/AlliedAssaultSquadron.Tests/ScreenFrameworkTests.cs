@@ -9,19 +9,12 @@ namespace AlliedAssaultSquadron.Tests
     [Collection("Game")]
     public class ScreenFrameworkTests
     {
-        static Texture2D[] BlankTextures(GameHarness game)
-        {
-            Texture2D blank = new Texture2D(game.Game.GraphicsDevice, 1, 1);
-
-            return Enumerable.Repeat(blank, 35).ToArray();
-        }
-
         [Fact]
         public void MenuMovesWrapsSelectsAndCancels()
         {
             using (GameHarness game = new GameHarness())
             {
-                game.Show(null, new BackgroundScreen(), new MainMenuScreen(BlankTextures(game)));
+                game.Show(null, new BackgroundScreen(), new MainMenuScreen(game.BlankTextures()));
                 game.RunUntilTop<MainMenuScreen>();
 
                 // Five steps down through four entries lands on the second: Options.
@@ -47,7 +40,7 @@ namespace AlliedAssaultSquadron.Tests
         {
             using (GameHarness game = new GameHarness())
             {
-                game.Show(null, new MainMenuScreen(BlankTextures(game)));
+                game.Show(null, new MainMenuScreen(game.BlankTextures()));
                 MainMenuScreen menu = game.RunUntilTop<MainMenuScreen>();
 
                 game.ScreenManager.AddScreen(new MessageBoxScreen("Popup", false), null);
@@ -67,7 +60,7 @@ namespace AlliedAssaultSquadron.Tests
         {
             using (GameHarness game = new GameHarness())
             {
-                game.Show(null, new MainMenuScreen(BlankTextures(game)));
+                game.Show(null, new MainMenuScreen(game.BlankTextures()));
                 game.RunUntilTop<MainMenuScreen>();
                 game.ScreenManager.AddScreen(new CreditsMenuScreen(), null);
 

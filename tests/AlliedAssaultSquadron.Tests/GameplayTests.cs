@@ -1,0 +1,264 @@
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace AlliedAssaultSquadron.Tests
+{
+    /// <summary>
+    /// Gameplay on a running level one. A harness Frame is one turn of the game's loop, which
+    /// may hold several fixed-step updates when the headless drawing is slow; the tests set
+    /// state up so that what they check happens in the first update and stays so.
+    /// </summary>
+    [Collection("Game")]
+    public class GameplayTests
+    {
+        /// <summary>
+        /// Through the save warning (which chooses the save device and loads the records, as
+        /// every game does) and level one's start screen into a running level.
+        /// </summary>
+        static GameplayScreen StartLevelOne(GameHarness game)
+        {
+            MenuFlowTests.OpenMainMenu(game);
+
+            game.Show(null, new BackgroundScreen(), new LevelOneStartScreen(game.BlankTextures()));
+            game.RunUntilTop<LevelOneStartScreen>();
+            game.Press(Keys.Enter);
+
+            return game.RunUntilTop<GameplayScreen>(600);
+        }
+
+        /// <summary>
+        /// The GameplayScreen fields the game keeps private (players, ground tiles, power-ups).
+        /// </summary>
+        static T Private<T>(GameplayScreen gameplay, string name)
+        {
+            return (T)typeof(GameplayScreen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gameplay);
+        }
+
+        static bool Hit(Rectangle a, float turnA, Rectangle b, float turnB)
+        {
+            bool hit = new RotatedRectangle(a, turnA).Intersects(new RotatedRectangle(b, turnB));
+
+            Assert.Equal(hit, new RotatedRectangle(b, turnB).Intersects(new RotatedRectangle(a, turnA)));
+            return hit;
+        }
+
+        [Fact]
+        public void BoxesThatOverlapOrTouchIntersectAndBoxesApartDoNot()
+        {
+            Rectangle box = new Rectangle(0, 0, 10, 10);
+            const float quarter = MathHelper.PiOver4;
+
+            // Upright: overlapping, edge to edge, one pixel apart.
+            Assert.True(Hit(box, 0, new Rectangle(5, 5, 10, 10), 0));
+            Assert.True(Hit(box, 0, new Rectangle(10, 0, 10, 10), 0));
+            Assert.False(Hit(box, 0, new Rectangle(11, 0, 10, 10), 0));
+
+            // Corner to corner: the upright boxes overlap by a pixel; turned 45° about their
+            // centres they are two diamonds with a gap of 2.7 between their facing edges.
+            Rectangle diagonal = new Rectangle(9, 9, 10, 10);
+            Assert.True(Hit(box, 0, diagonal, 0));
+            Assert.False(Hit(box, quarter, diagonal, quarter));
+
+            // A long bar misses the box above it; turned upright about its centre it hits it.
+            // Turned 45° (clockwise on the screen, y down) it runs down to the right through
+            // the box at (70, 70); turned the other way it misses that box.
+            Rectangle bar = new Rectangle(0, 45, 100, 10), above = new Rectangle(45, 0, 10, 10);
+            Assert.False(Hit(bar, 0, above, 0));
+            Assert.True(Hit(bar, MathHelper.PiOver2, above, 0));
+            Assert.True(Hit(bar, quarter, new Rectangle(65, 65, 10, 10), 0));
+            Assert.False(Hit(bar, -quarter, new Rectangle(65, 65, 10, 10), 0));
+        }
+
+        [Fact]
+        public void GroundTilesThatLeaveTheBottomGoBackAboveTheTopmostTile()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                Background[] ground = Private<Background[]>(gameplay, "backgrounds");
+                int screenHeight = gameplay.viewportRect.Height;
+
+                // Twice round: each tile in turn reaches the bottom of the screen (all tiles
+                // moved together, as MoveBacks moves them), and the game's scroll carries it past.
+                for (int turn = 0; turn < 2 * GameplayScreen.MAXBACK; turn++)
+                {
+                    int bottom = turn % GameplayScreen.MAXBACK;
+                    float shift = screenHeight - ground[bottom].Position.Y;
+                    foreach (Background tile in ground)
+                        tile.Position.Y += shift;
+
+                    for (int frame = 0; frame < 10 && ground[bottom].Position.Y >= 0; frame++)
+                        game.Frame();
+
+                    // Each tile sits right on top of the one before it, the wrapped one on top of all.
+                    Assert.True(ground[bottom].Position.Y < 0, "tile q" + bottom + " never wrapped round");
+                    for (int i = 0; i < GameplayScreen.MAXBACK; i++)
+                    {
+                        if (i == bottom)
+                            continue;
+
+                        Background next = ground[(i + 1) % GameplayScreen.MAXBACK];
+                        Assert.Equal(ground[i].Position.Y - ground[i].Size.Height, next.Position.Y, 0.05);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void BulletThatHitsAnEnemyKillsItAndRaisesScoreAndMultiplier()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
+
+                // Enemies are structs: work on the game's own, in its array.
+                ref Enemy enemy = ref gameplay.enemies[0];
+                enemy.alive = true;
+                enemy.health = 1;
+                enemy.position = new Vector2(400, 150);
+
+                // A bullet that reaches the enemy in the frame's first update.
+                Bullet bullet = player.bullets[0];
+                bullet.alive = true;
+                bullet.velocity = new Vector2(0, -12);
+                bullet.position = enemy.position - bullet.velocity;
+
+                // The third kill in a row raises the multiplier to 2, which this kill's points use.
+                player.killStreak = 2;
+                int score = player.score, kills = player.kills;
+                game.Frame();
+
+                Assert.False(enemy.alive);
+                Assert.False(bullet.alive);
+                Assert.Equal(kills + 1, player.kills);
+                Assert.Equal(2, player.scoreMultiplier);
+                // 1 for the hit, then difficulty (one player) x 5 + (5 + difficulty setting x 5) x multiplier.
+                Assert.Equal(score + 1 + 5 + (5 + GlobalClass.GameDifficultySetting * 5) * 2, player.score);
+            }
+        }
+
+        [Fact]
+        public void BombThatFallsOnABuildingDestroysIt()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
+
+                ref Enemy struck = ref gameplay.buildings[1];
+                ref Enemy spared = ref gameplay.buildings[2];
+                struck.alive = spared.alive = true;
+                struck.position = new Vector2(300, 200);
+                spared.position = new Vector2(1000, 200);
+
+                Bomb bomb = player.bombs[0];
+                bomb.alive = true;
+                bomb.position = struck.position;
+                bomb.velocity = Vector2.Zero;
+                int score = player.score, kills = player.kills;
+                game.Frame();
+
+                Assert.True(struck.wasKilled);
+                Assert.False(spared.wasKilled);
+                Assert.False(bomb.alive);
+                Assert.Equal(kills + 1, player.kills);
+                Assert.True(player.score > score);
+            }
+        }
+
+        [Fact]
+        public void FlyingOverAPowerupAppliesItInPlaceOfTheLastOne()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
+                Powerups[] powerups = Private<Powerups[]>(gameplay, "powerup");
+
+                // Power-up 0: the heavier calibre.
+                powerups[0].alive = true;
+                powerups[0].position = player.position;
+                game.Frame();
+                Assert.False(powerups[0].alive);
+                Assert.Equal(0, player.playerPower);
+                game.Frame();
+                Assert.Equal(3, player.damage);
+
+                // Power-up 5, the scatter shot, takes the calibre's place.
+                powerups[5].alive = true;
+                powerups[5].position = player.position;
+                game.Frame();
+                game.Frame();
+                Assert.False(powerups[5].alive);
+                Assert.Equal(5, player.playerPower);
+                Assert.True(player.scatterShot);
+                Assert.Equal(1, player.damage);
+            }
+        }
+
+        [Fact]
+        public void PlayerShotDownOnTheLastLifeEndsTheGame()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
+
+                // An enemy bullet finds the player on the last life with the last point of armour.
+                player.livesLeft = 1;
+                player.health = 1;
+                ref Enemy enemy = ref gameplay.enemies[0];
+                enemy.alive = true;
+                enemy.position = new Vector2(200, 100);
+                enemy.bullets[0].alive = true;
+                enemy.bullets[0].position = player.position;
+                enemy.bullets[0].velocity = new Vector2(0, 1);
+                Assert.False(GlobalSave.SaveDevice.FileExists(GlobalSave.containerName, GlobalSave.fileName_options));
+                game.Frame();
+                Assert.True(player.killed);
+
+                // The plane falls, the life is gone, and the game is over.
+                game.RunUntilTop<GameOverScreen>(600);
+                Assert.Equal(0, player.livesLeft);
+                Assert.False(player.alive);
+                Assert.True(player.isGameOver);
+                // GameOver saved the records on its way out.
+                Assert.True(GlobalSave.SaveDevice.FileExists(GlobalSave.containerName, GlobalSave.fileName_options));
+
+                game.Frames(60);
+                Assert.Equal(new[] { typeof(GameOverScreen) }, game.Screens.Select(screen => screen.GetType()));
+            }
+        }
+
+        [Fact]
+        public void ResumeOnThePauseMenuLetsTheGameRunAgain()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+
+                game.Press(Keys.Escape);
+                game.RunUntilTop<PauseMenuScreen>();
+                Assert.True(GlobalClass.GlobalVar);
+                double paused = gameplay.levelTimer;
+                game.Frames(10);
+                Assert.Equal(paused, gameplay.levelTimer);
+
+                // Records, Resume, Quit: down to Resume.
+                game.Press(Keys.Down);
+                game.Press(Keys.Enter);
+                game.RunUntilTop<GameplayScreen>();
+                Assert.DoesNotContain(game.Screens, screen => screen is PauseMenuScreen);
+                Assert.False(GlobalClass.GlobalVar);
+
+                double resumed = gameplay.levelTimer;
+                game.Frames(10);
+                Assert.True(gameplay.levelTimer > resumed);
+            }
+        }
+    }
+}
