@@ -172,6 +172,8 @@ namespace AlliedAssaultSquadron.Tests
                 case Keys.Space: scancode = 44; keycode = 32; break;
                 case Keys.Down: scancode = 81; keycode = 0x40000051; break;
                 case Keys.Up: scancode = 82; keycode = 0x40000052; break;
+                case Keys.K: scancode = 14; keycode = 'k'; break;
+                case Keys.N: scancode = 17; keycode = 'n'; break;
                 default: throw new ArgumentException("no SDL code for " + key);
             }
 

@@ -37,6 +37,25 @@ namespace AlliedAssaultSquadron.Tests
             return (T)typeof(GameplayScreen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gameplay);
         }
 
+        /// <summary>
+        /// Puts player one's first bullet where it reaches the first enemy, which one hit kills,
+        /// in the frame's first update.
+        /// </summary>
+        static Bullet AimBulletAtEnemy(GameplayScreen gameplay)
+        {
+            // Enemies are structs: work on the game's own, in its array.
+            ref Enemy enemy = ref gameplay.enemies[0];
+            enemy.alive = true;
+            enemy.health = 1;
+            enemy.position = new Vector2(400, 150);
+
+            Bullet bullet = Private<NewPlayer[]>(gameplay, "players")[0].bullets[0];
+            bullet.alive = true;
+            bullet.velocity = new Vector2(0, -12);
+            bullet.position = enemy.position - bullet.velocity;
+            return bullet;
+        }
+
         static bool Hit(Rectangle a, float turnA, Rectangle b, float turnB)
         {
             bool hit = new RotatedRectangle(a, turnA).Intersects(new RotatedRectangle(b, turnB));
@@ -114,18 +133,8 @@ namespace AlliedAssaultSquadron.Tests
             {
                 GameplayScreen gameplay = StartLevelOne(game);
                 ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
-
-                // Enemies are structs: work on the game's own, in its array.
                 ref Enemy enemy = ref gameplay.enemies[0];
-                enemy.alive = true;
-                enemy.health = 1;
-                enemy.position = new Vector2(400, 150);
-
-                // A bullet that reaches the enemy in the frame's first update.
-                Bullet bullet = player.bullets[0];
-                bullet.alive = true;
-                bullet.velocity = new Vector2(0, -12);
-                bullet.position = enemy.position - bullet.velocity;
+                Bullet bullet = AimBulletAtEnemy(gameplay);
 
                 // The third kill in a row raises the multiplier to 2, which this kill's points use.
                 player.killStreak = 2;
@@ -258,6 +267,67 @@ namespace AlliedAssaultSquadron.Tests
                 double resumed = gameplay.levelTimer;
                 game.Frames(10);
                 Assert.True(gameplay.levelTimer > resumed);
+            }
+        }
+
+        [Fact]
+        public void QuitOnThePauseMenuAsksThenSavesTheScoreAndOpensTheMainMenu()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                AimBulletAtEnemy(gameplay);
+                game.Frame();
+                int score = Private<NewPlayer[]>(gameplay, "players")[0].score;
+                Assert.True(score > 0);
+
+                game.Press(Keys.Escape);
+                game.RunUntilTop<PauseMenuScreen>();
+
+                // Records, Resume, Quit: up from Records wraps round to Quit.
+                game.Press(Keys.Up);
+                game.Press(Keys.Enter);
+                game.RunUntilTop<MessageBoxScreen>();
+                game.Press(Keys.Escape);
+                game.RunUntilTop<PauseMenuScreen>();
+                Assert.False(GlobalSave.SaveDevice.FileExists(GlobalSave.containerName, GlobalSave.fileName_options));
+
+                game.Press(Keys.Enter);
+                game.RunUntilTop<MessageBoxScreen>();
+                game.Press(Keys.Enter);
+                game.RunUntilTop<MainMenuScreen>(600);
+                Assert.DoesNotContain(game.Screens, screen => screen is GameplayScreen);
+                Assert.False(GlobalClass.IsGameStarted);
+
+                GlobalClass.Data = null;
+                GameStateManagement.SaveGame.Load();
+                Assert.Equal(score, GlobalClass.Data.HighScore);
+            }
+        }
+
+        [Fact]
+        public void PadTwosAJoinsPlayerTwoInThePlaneChosen()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                ref NewPlayer playerTwo = ref Private<NewPlayer[]>(gameplay, "players")[1];
+                Assert.False(playerTwo.alive);
+
+                // The keyboard gamepad stand-in: N is pad two's A, K pushes its stick down.
+                game.Press(Keys.N);
+                PlaneSelectScreen planes = game.RunUntilTop<PlaneSelectScreen>();
+                Assert.Equal(PlayerIndex.Two, planes.ControllingPlayer);
+
+                game.Press(Keys.K);
+                game.Press(Keys.N);
+                game.RunUntilTop<GameplayScreen>();
+                game.Frame();
+
+                Assert.Equal(1, GlobalClass.PTwoPlaneNumber);
+                Assert.True(playerTwo.alive);
+                Assert.Equal(Private<Planes[]>(gameplay, "planes")[1].playerPlane, playerTwo.playerPlane);
+                Assert.Equal(0, GlobalClass.POnePlaneNumber);
             }
         }
     }

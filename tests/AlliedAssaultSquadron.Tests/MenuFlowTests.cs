@@ -123,6 +123,27 @@ namespace AlliedAssaultSquadron.Tests
         }
 
         [Fact]
+        public void CreditsOpenOverTheMainMenuAndEscapeTakesThemAway()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                OpenMainMenu(game);
+                game.Press(Keys.Down);
+                game.Press(Keys.Down);
+                game.Press(Keys.Enter);
+                game.RunUntilTop<CreditsMenuScreen>();
+
+                Assert.True(GlobalClass.IsCreditsSelect);
+                Assert.IsType<MainMenuScreen>(game.Screens[game.Screens.Length - 2]);
+
+                game.Press(Keys.Escape);
+                game.RunUntilTop<MainMenuScreen>();
+                game.Frame();
+                Assert.False(GlobalClass.IsCreditsSelect);
+            }
+        }
+
+        [Fact]
         public void ExitEndsTheGame()
         {
             using (GameHarness game = new GameHarness())
