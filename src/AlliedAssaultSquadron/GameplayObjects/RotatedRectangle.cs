@@ -31,8 +31,9 @@ namespace AlliedAssaultSquadron
 
         // the box before it is turned
         private Rectangle collisionRectangle;
-        // radians, clockwise on the screen, about the box's centre
-        private float rotation;
+        // the directions (unit vectors) of the box's top edge and left edge once it is turned
+        // clockwise on the screen about its centre
+        private readonly Vector2 axisX, axisY;
 
         #endregion
 
@@ -68,7 +69,11 @@ namespace AlliedAssaultSquadron
         public RotatedRectangle(Rectangle theRectangle, float theInitialRotation)
         {
             collisionRectangle = theRectangle;
-            rotation = theInitialRotation;
+
+            float cos = (float)Math.Cos(theInitialRotation);
+            float sin = (float)Math.Sin(theInitialRotation);
+            axisX = new Vector2(cos, sin);
+            axisY = new Vector2(-sin, cos);
         }
 
         #endregion
@@ -85,15 +90,10 @@ namespace AlliedAssaultSquadron
         {
             Vector2 offset = theRectangle.Center() - Center();
 
-            // each box's two edge directions (unit vectors)
-            Vector2 thisAxisX, thisAxisY, otherAxisX, otherAxisY;
-            Axes(out thisAxisX, out thisAxisY);
-            theRectangle.Axes(out otherAxisX, out otherAxisY);
-
-            return !IsSeparatingAxis(thisAxisX, offset, theRectangle)
-                && !IsSeparatingAxis(thisAxisY, offset, theRectangle)
-                && !IsSeparatingAxis(otherAxisX, offset, theRectangle)
-                && !IsSeparatingAxis(otherAxisY, offset, theRectangle);
+            return !IsSeparatingAxis(axisX, offset, theRectangle)
+                && !IsSeparatingAxis(axisY, offset, theRectangle)
+                && !IsSeparatingAxis(theRectangle.axisX, offset, theRectangle)
+                && !IsSeparatingAxis(theRectangle.axisY, offset, theRectangle);
         }
 
         /// <summary>
@@ -117,9 +117,6 @@ namespace AlliedAssaultSquadron
         /// <param name="axis">A unit vector.</param>
         private float ProjectedHalfLength(Vector2 axis)
         {
-            Vector2 axisX, axisY;
-            Axes(out axisX, out axisY);
-
             return collisionRectangle.Width / 2f * Math.Abs(Vector2.Dot(axisX, axis))
                  + collisionRectangle.Height / 2f * Math.Abs(Vector2.Dot(axisY, axis));
         }
@@ -131,18 +128,6 @@ namespace AlliedAssaultSquadron
         {
             return new Vector2(collisionRectangle.X + collisionRectangle.Width / 2f,
                                collisionRectangle.Y + collisionRectangle.Height / 2f);
-        }
-
-        /// <summary>
-        /// The directions of the box's top edge and left edge once it is turned.
-        /// </summary>
-        private void Axes(out Vector2 axisX, out Vector2 axisY)
-        {
-            float cos = (float)Math.Cos(rotation);
-            float sin = (float)Math.Sin(rotation);
-
-            axisX = new Vector2(cos, sin);
-            axisY = new Vector2(-sin, cos);
         }
 
         #endregion
