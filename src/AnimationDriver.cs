@@ -180,7 +180,6 @@ namespace AlliedAssaultSquadron
         /// </summary>
         private void BackAndForth()
         {
-            if (end) IncreaseFrameIndex(); else DecreaseFrameIndex();
             if (!(FrameIndex < endframe))
             {
                 end = false;
@@ -189,6 +188,7 @@ namespace AlliedAssaultSquadron
             {
                 end = true;
             } 
+            if (end) IncreaseFrameIndex(); else DecreaseFrameIndex();
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace AlliedAssaultSquadron
       public Rectangle viewportRect;
 
       public double spawnTimer;
-      public double invulTimer;
+      public double[] invulTimer;
       public double endLevelPlayerAnimationTimer;
       public double levelTimer;
       public double bossDeathTimer;
@@ -141,7 +141,7 @@ namespace AlliedAssaultSquadron
         bossTime = false;
         spawnTimer = 0;
         endLevelPlayerAnimationTimer = 0;
-        invulTimer = 0;
+        invulTimer = new double[MAXPLAYERS];
         levelTimer = 0;
         bossDeathTimer = 0;
         bossAnimationTimer = 0;
@@ -510,9 +510,9 @@ namespace AlliedAssaultSquadron
         buildings[14] = new Enemy(content[3], "Textures//Boat//destroyer01", new Point(256, 256), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
         buildings[15] = new Enemy(content[3], "Textures//Boat//carrier01", new Point(512, 512), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
 
-        buildings[16] = new Enemy(content[3], "Textures//Boat//carrier01", new Point(128, 128), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
+        buildings[16] = new Enemy(content[3], "Textures//Boat//carrier01", new Point(512, 512), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
 
-        buildings[17] = new Enemy(content[3], "Textures//Boat//pt01", new Point(512, 512), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
+        buildings[17] = new Enemy(content[3], "Textures//Boat//pt01", new Point(128, 128), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
 
         buildings[18] = new Enemy(content[3], "Textures//Boat//cruiser01", new Point(256, 256), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
         buildings[19] = new Enemy(content[3], "Textures//Boat//destroyer01", new Point(256, 256), new Point(1, 1), new Point(0, 0), 00, 0.75f, "Textures//MainMenu//transparentPixel", true);
@@ -611,7 +611,7 @@ namespace AlliedAssaultSquadron
         #region Buildings Texture
         buildings[0] = new Enemy(content[5], "Textures//Buildings//SS_Radar_Large", new Point(351, 309), new Point(3, 3), new Point(0, 0), 00, 0.35f, "Textures//Craters//c2-128", true);
         buildings[1] = new Enemy(content[5], "Textures//Buildings//SS_Panzer", new Point(161, 245), new Point(3, 3), new Point(0, 0), 00, 0.35f, "Textures//Craters//c2-128", true);
-        buildings[2] = new Enemy(content[5], "Textures//Buildings//SS_Wirbelwind", new Point(284, 160), new Point(3, 3), new Point(0, 0), 00, 0.35f, "Textures//Craters//c2-128", true);
+        buildings[2] = new Enemy(content[5], "Textures//Buildings//SS_Wirbelwind", new Point(208, 243), new Point(3, 3), new Point(0, 0), 00, 0.35f, "Textures//Craters//c2-128", true);
         buildings[3] = new Enemy(content[5], "Textures//Buildings//SS_Radar_Large", new Point(351, 309), new Point(3, 3), new Point(2, 0), 00, 0.35f, "Textures//Craters//c2-128", true);
         buildings[4] = new Enemy(content[5], "Textures//Buildings//SS_City_Building", new Point(224, 139), new Point(3, 3), new Point(0, 0), 00, 0.75f, "Textures//Craters//c2-128", true);
         buildings[5] = new Enemy(content[5], "Textures//Buildings//SS_House", new Point(214, 211), new Point(3, 3), new Point(0, 0), 00, 0.75f, "Textures//Craters//c2-128", true);
@@ -1564,17 +1564,17 @@ namespace AlliedAssaultSquadron
 
             if (players[i].wasKilled)
             {
-                invulTimer += gameTime.ElapsedGameTime.TotalSeconds;
+                invulTimer[i] += gameTime.ElapsedGameTime.TotalSeconds;
 
-                if (invulTimer >= 5 && players[i].playerPower != (int)Powerup.force)
+                if (invulTimer[i] >= 5 && players[i].playerPower != (int)Powerup.force)
                 {
                     players[i].wasKilled = false;
-                    invulTimer = 0;
+                    invulTimer[i] = 0;
                 }
-                else if (invulTimer >= 10 && players[i].playerPower == (int)Powerup.force)
+                else if (invulTimer[i] >= 10 && players[i].playerPower == (int)Powerup.force)
                 {
                     players[i].wasKilled = false;
-                    invulTimer = 0;
+                    invulTimer[i] = 0;
                     players[i].playerPower = 20;
                 }
             }
@@ -3453,7 +3453,7 @@ namespace AlliedAssaultSquadron
                 {
                     for (int f = 0; f < players.Length; f++)
                     {
-                        players[i].UpdatePlayerLevelEnd();
+                        players[f].UpdatePlayerLevelEnd();
                     }
                 }
 
@@ -3512,7 +3512,7 @@ namespace AlliedAssaultSquadron
 
             if (theBoss.isDefeated)
             {
-                endLevelPlayerAnimationTimer += gameTime.ElapsedGameTime.TotalSeconds;
+                if (i == 0) endLevelPlayerAnimationTimer += gameTime.ElapsedGameTime.TotalSeconds;
                 if (endLevelPlayerAnimationTimer <= 15)
                 {
                     players[(int)playerMainIndex].wasKilled = true;

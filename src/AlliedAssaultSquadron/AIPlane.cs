@@ -170,6 +170,7 @@ namespace AlliedAssaultSquadron
             {
                 //For Smoke
                 canSmokeTime += gameTime.ElapsedGameTime.TotalMilliseconds;
+                canTrailTime += gameTime.ElapsedGameTime.TotalMilliseconds;
                 if (canTrailTime > rateOfTrail)
                 {
                     canTrail = true;
@@ -266,7 +267,7 @@ namespace AlliedAssaultSquadron
             scale -= (float)fallTime / 400000;
             if (scale < .5f)
             {
-                if (GlobalClass.IsSoundPlaying && !explosion)
+                if (!explosion)
                 {
                     CreateExplosion(position, 1, gameTime, explosions, content);
                     explosion = true;

@@ -26,12 +26,12 @@ namespace AlliedAssaultSquadron
             evade = theEnemyPosition - thePlayerPosition;
             lead = (thePlayerPosition + thePlayerVelocity*15) - theEnemyPosition;
             distance = (float)Math.Sqrt(Math.Pow(direction.X, 2) + Math.Pow(direction.Y, 2));
-            direction.Normalize();
-            evade.Normalize();
-            lead.Normalize();
+            if (direction != Vector2.Zero) direction.Normalize();
+            if (evade != Vector2.Zero) evade.Normalize();
+            if (lead != Vector2.Zero) lead.Normalize();
 
-            theEnemyVelocity.Normalize();
-            thePlayerVelocity.Normalize();
+            if (theEnemyVelocity != Vector2.Zero) theEnemyVelocity.Normalize();
+            if (thePlayerVelocity != Vector2.Zero) thePlayerVelocity.Normalize();
 
             los = Math.Abs(theEnemyVelocity.X - direction.X) + Math.Abs(theEnemyVelocity.Y - direction.Y);
             parallel = Math.Abs(theEnemyVelocity.X - thePlayerVelocity.X) + Math.Abs(theEnemyVelocity.Y - thePlayerVelocity.Y);

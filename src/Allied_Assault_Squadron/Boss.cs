@@ -335,7 +335,7 @@ namespace AlliedAssaultSquadron
                     for (int i = 0; i <= 7; i++)
                     {
                         Turrets[i] = new BossTurret(theContentManager,
-                                                position,
+                                                position + turretPositions[i],
                                                 null,
                                                 "Textures//Bosses//turretboom",
                                                 random.Next(3000),

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,10 +44,13 @@ namespace AlliedAssaultSquadron.Tests
             GameStateManagement.SaveGame.loadData = new GameStateManagement.SaveGameData { Gamertag = "Player 1" };
 
             // Disposing a game shuts the sound system down for good; open it again
-            // for this one, as a new process would.
+            // for this one, as a new process would, without the old game's sounds.
             FieldInfo soundState = typeof(SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic);
             soundState.SetValue(null, Enum.ToObject(soundState.FieldType, 0));
             SoundEffect.Initialize();
+            Type soundPool = typeof(SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.SoundEffectInstancePool");
+            foreach (string sounds in new[] { "_playingInstances", "_pooledInstances" })
+                ((IList)soundPool.GetField(sounds, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 
             Game = new AlliedAssaultSquadronGame();
             Game.Exiting += (sender, e) => HasExited = true;
@@ -148,6 +152,19 @@ namespace AlliedAssaultSquadron.Tests
             Frame();
         }
 
+        /// <summary>
+        /// Holds a key down until Release.
+        /// </summary>
+        public void Hold(Keys key)
+        {
+            PushKey(key, true);
+        }
+
+        public void Release(Keys key)
+        {
+            PushKey(key, false);
+        }
+
         public void Dispose()
         {
             Game.Dispose();
@@ -172,6 +189,7 @@ namespace AlliedAssaultSquadron.Tests
                 case Keys.Space: scancode = 44; keycode = 32; break;
                 case Keys.Down: scancode = 81; keycode = 0x40000051; break;
                 case Keys.Up: scancode = 82; keycode = 0x40000052; break;
+                case Keys.F: scancode = 9; keycode = 'f'; break;
                 case Keys.K: scancode = 14; keycode = 'k'; break;
                 case Keys.N: scancode = 17; keycode = 'n'; break;
                 default: throw new ArgumentException("no SDL code for " + key);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
@@ -188,6 +189,14 @@ namespace AlliedAssaultSquadron.Tests
                 ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
                 Powerups[] powerups = Private<Powerups[]>(gameplay, "powerup");
 
+                // A power-up is drawn about its centre: one drawn just clear of the plane stays.
+                int apart = (player.width + powerups[1].width) / 2 + 4;
+                powerups[1].alive = true;
+                powerups[1].position = player.position - new Vector2(apart, 0);
+                game.Frame();
+                Assert.True(powerups[1].alive);
+                powerups[1].alive = false;
+
                 // Power-up 0: the heavier calibre.
                 powerups[0].alive = true;
                 powerups[0].position = player.position;
@@ -206,6 +215,57 @@ namespace AlliedAssaultSquadron.Tests
                 Assert.Equal(5, player.playerPower);
                 Assert.True(player.scatterShot);
                 Assert.Equal(1, player.damage);
+            }
+        }
+
+        [Fact]
+        public void FighterPastItsBreakPointKeepsBreakingAway()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+
+                // A fighter of a group, far from the player, flying on past its break point.
+                ref Enemy fighter = ref gameplay.enemies[1];
+                fighter.alive = true;
+                fighter.health = 10;
+                fighter.theAIState = Enemy.AIState.Normal;
+                fighter.position = new Vector2(100, -300);
+                fighter.velocity = new Vector2(0, 1);
+                fighter.timer = fighter.breakPoint + 1;
+                fighter.isBreak = fighter.isChasing = fighter.isChase = false;
+                fighter.focus = -1;
+
+                GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1.0 / 60));
+                for (int i = 0; i < 3; i++)
+                {
+                    fighter.EnemyAI(Private<NewPlayer[]>(gameplay, "players"), gameplay.bomber, gameplay.supplyPlane,
+                        frame, Private<Background[]>(gameplay, "backgrounds"));
+                    Assert.True(fighter.isBreak);
+                }
+            }
+        }
+
+        [Fact]
+        public void HoldingTheTriggerKeepsTheGunSoundGoingUntilItIsLetGo()
+        {
+            using (GameHarness game = new GameHarness())
+            {
+                GameplayScreen gameplay = StartLevelOne(game);
+                ref NewPlayer player = ref Private<NewPlayer[]>(gameplay, "players")[0];
+
+                // F is pad one's right trigger on the keyboard gamepad stand-in.
+                game.Hold(Keys.F);
+                for (int i = 0; i < 6; i++)
+                {
+                    game.Frame();
+                    Assert.False(player.myCue.IsPaused);
+                }
+                Assert.Contains(player.bullets, bullet => bullet.alive);
+
+                game.Release(Keys.F);
+                game.Frames(3);
+                Assert.True(player.myCue.IsPaused || !player.myCue.IsPlaying);
             }
         }
 

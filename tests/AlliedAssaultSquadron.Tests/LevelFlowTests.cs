@@ -38,6 +38,11 @@ namespace AlliedAssaultSquadron.Tests
                 Assert.Equal((Level)(level - 1), GlobalClass.CurrentLevel);
                 Assert.False(GlobalClass.GlobalVar);
 
+                // Each of the boss's turrets stands at its own place (level five's boss shows none).
+                if (level != 5)
+                    Assert.Equal(gameplay.theBoss.Turrets.Length,
+                                 gameplay.theBoss.Turrets.Select(turret => turret.position).Distinct().Count());
+
                 // The boss is beaten and the players' fly-out is over.
                 gameplay.theBoss.isDefeated = true;
                 gameplay.endLevelPlayerAnimationTimer = 16;

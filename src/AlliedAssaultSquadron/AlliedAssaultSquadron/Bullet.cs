@@ -57,8 +57,8 @@ namespace AlliedAssaultSquadron
             }
             else
             {
-                theSpriteBatch.Draw(texture, position, new Rectangle(0, 0, (int)(texture.Width * 2),
-                                                                            (int)(texture.Height * 2)),
+                theSpriteBatch.Draw(texture, position, new Rectangle(0, 0, texture.Width,
+                                                                            texture.Height),
                                                                             Color.White, rotation, center, 2, SpriteEffects.None, 0);
             }
             

@@ -218,7 +218,7 @@ namespace AlliedAssaultSquadron
             {
                 spriteBatch.DrawString(recordsFont, highscore.ToString(), recordsPosition, Color.Red);
                 spriteBatch.DrawString(recordsFont, totalEnemiesKilled.ToString(), recordsPositionTwo, Color.Red);
-                spriteBatch.DrawString(font, largestKillStreak.ToString(), recordsPositionThree, Color.Red);
+                spriteBatch.DrawString(recordsFont, largestKillStreak.ToString(), recordsPositionThree, Color.Red);
 
                 spriteBatch.Draw(rankTexture, rankPosition, new Rectangle(currentFrame.X * frameSize.X,
                                                                           currentFrame.Y * frameSize.Y,

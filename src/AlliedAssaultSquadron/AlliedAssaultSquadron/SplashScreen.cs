@@ -48,6 +48,8 @@ namespace AlliedAssaultSquadron
                 ScreenManager.RemoveScreen(this);
                 ScreenManager.AddScreen(new TitleScreen(), null);
             }
+
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }
 
         public override void Draw(GameTime gameTime)
@@ -59,7 +61,7 @@ namespace AlliedAssaultSquadron
 
             spriteBatch.Begin();
 
-            spriteBatch.Draw(backgroundTexture, fullscreen, Color.White);
+            spriteBatch.Draw(backgroundTexture, fullscreen, new Color(fade, fade, fade));
 
             spriteBatch.End();
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -23,18 +24,24 @@ namespace GameStateManagement
                 GlobalSave.SaveDevice.Load(GlobalSave.containerName, GlobalSave.fileName_options, 
                     delegate(Stream stream)
                     {
-                        // Import the contents of our custom file, where each attribute is one line
+                        // Import the contents of our custom file, where each attribute is one line;
+                        // a short or damaged file leaves the attributes it lacks as they were
                         using (StreamReader sr = new StreamReader(stream))
                         {
-                            loadData.Gamertag = sr.ReadLine();              // Line 0
-                            loadData.HighScore = int.Parse(sr.ReadLine());  // Line 1
-                            loadData.P2HighScore = int.Parse(sr.ReadLine());  // Line 2
-                            loadData.P3HighScore = int.Parse(sr.ReadLine());  // Line 3
-                            loadData.P4HighScore = int.Parse(sr.ReadLine());  // Line 4
-                            loadData.LargestKillStreak = int.Parse(sr.ReadLine());     // Line 5
-                            loadData.TotalEnemiesKilled = int.Parse(sr.ReadLine());     // Line 6
-                            loadData.Rank = int.Parse(sr.ReadLine());     // Line 7
-                            loadData.PlaneUnlocked = bool.Parse(sr.ReadLine());     // Line 8
+                            try
+                            {
+                                loadData.Gamertag = sr.ReadLine();              // Line 0
+                                loadData.HighScore = int.Parse(sr.ReadLine());  // Line 1
+                                loadData.P2HighScore = int.Parse(sr.ReadLine());  // Line 2
+                                loadData.P3HighScore = int.Parse(sr.ReadLine());  // Line 3
+                                loadData.P4HighScore = int.Parse(sr.ReadLine());  // Line 4
+                                loadData.LargestKillStreak = int.Parse(sr.ReadLine());     // Line 5
+                                loadData.TotalEnemiesKilled = int.Parse(sr.ReadLine());     // Line 6
+                                loadData.Rank = int.Parse(sr.ReadLine());     // Line 7
+                                loadData.PlaneUnlocked = bool.Parse(sr.ReadLine());     // Line 8
+                            }
+                            catch (FormatException) { }
+                            catch (ArgumentNullException) { }
                         }
                     }
                 );

@@ -203,7 +203,7 @@ namespace AlliedAssaultSquadron
                             GlobalClass.LevelEndMusicCue.Play();
                         }
                     }
-                    else if (GlobalClass.YouWinMusicCue == null && GlobalClass.CurrentLevel == Level.levelSix)
+                    else if ((GlobalClass.YouWinMusicCue == null || GlobalClass.YouWinMusicCue.IsStopped) && GlobalClass.CurrentLevel == Level.levelSix)
                     {
                         GlobalClass.YouWinMusicCue = GlobalClass.SoundBank.GetCue("AASYouWinMusic");
                         GlobalClass.YouWinMusicCue.Play();

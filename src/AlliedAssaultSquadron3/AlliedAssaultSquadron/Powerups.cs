@@ -38,7 +38,7 @@ namespace AlliedAssaultSquadron
         {
             get
             {
-                Rectangle rect = new Rectangle((int)position.X, (int)position.Y,
+                Rectangle rect = new Rectangle((int)position.X - width / 2, (int)position.Y - height / 2,
                     width, height);
 
                 return new RotatedRectangle(rect, rotation);

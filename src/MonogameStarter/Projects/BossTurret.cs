@@ -243,7 +243,7 @@ namespace AlliedAssaultSquadron
 
         public void Aim(Vector2 target)
         {
-            rotation = getAngle(position, target);
+            rotation = getAngle(target, position);
         }
 
         public float getAngle(Vector2 pointOne, Vector2 pointTwo)

@@ -1509,7 +1509,7 @@ namespace AlliedAssaultSquadron
             {
 
             }
-            else if (isChase && target > -1)
+            else if (isChase && focus == -1 && target > -1)
             {
                 focus = target;
                 isChasing = true;
@@ -1634,7 +1634,7 @@ namespace AlliedAssaultSquadron
                 {
                     isBreak = true;
                 }
-                else
+                else if (isChasing)
                 {
                     isBreak = false;
                 }

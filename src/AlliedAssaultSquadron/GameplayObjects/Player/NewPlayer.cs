@@ -275,10 +275,9 @@ namespace AlliedAssaultSquadron
             fireTime += gameTime.ElapsedGameTime.TotalMilliseconds;
             UpdateRotationAndPosition(new Vector2(gamePadState.ThumbSticks.Left.X, gamePadState.ThumbSticks.Left.Y));
             theReticle.RetPos(gamePadState.ThumbSticks.Right.X, rotation, position);
-            FireBullet(gamePadState.Triggers.Right);
-            FireBullet(((gamePadState.IsButtonDown(Buttons.A)) ? 1 : 0));
+            FireBullet(Math.Max(gamePadState.Triggers.Right, ((gamePadState.IsButtonDown(Buttons.A)) ? 1 : 0)));
             FireBomb(gamePadState.Triggers.Left, backGround);
-            FireBomb(((gamePadState.IsButtonDown(Buttons.X)) ? 1 : 0), backGround);
+            FireBomb(((gamePadState.IsButtonDown(Buttons.X) && prevGamePadState.IsButtonUp(Buttons.X)) ? 1 : 0), backGround);
             UpdateRank();
             Banking(gamePadState.ThumbSticks.Right.X);
             prevRotation = rotation;
