@@ -54,7 +54,7 @@ namespace AlliedAssaultSquadron
             players = thePlayers;
 
             IsPopup = true;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
             GlobalClass.GameOverMusicCue = GlobalClass.SoundBank.GetCue("AASGameOverMusic");
             GlobalClass.GameOverMusicCue.Play();
 
@@ -89,7 +89,7 @@ namespace AlliedAssaultSquadron
             confirmRestartMessageBox.Accepted += RestartMessageBoxAccepted;
 
             ScreenManager.AddScreen(confirmRestartMessageBox, ControllingPlayer);
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace AlliedAssaultSquadron
         public LevelFiveStartScreen(Texture2D[] textures) : base("Level 5: Endgame")
         {
             IsPopup = false;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
             allTextures = textures;
             GlobalClass.IsLevelFiveStart = true;
             GlobalClass.IsLevelFive = true;
@@ -53,7 +53,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         void ContinueToGame(object sender, PlayerIndexEventArgs e)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsLevelFiveStart = false;
             ExitScreen();
             LoadingScreen.Load(ScreenManager, true, e.PlayerIndex, new GameplayScreen(allTextures));

@@ -28,7 +28,7 @@ namespace AlliedAssaultSquadron
             : base("")
         {
             IsPopup = false;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
             allTextures = textures;
             position = new Vector2(0, 0);
 
@@ -90,7 +90,7 @@ namespace AlliedAssaultSquadron
             {
                 GlobalClass.PFourPlaneNumber = 0;
             }
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             if (!GlobalClass.IsGameStarted)
             {
                 GlobalClass.IsPlaneSelect = false;
@@ -127,7 +127,7 @@ namespace AlliedAssaultSquadron
             {
                 GlobalClass.PFourPlaneNumber = 1;
             }
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             if (!GlobalClass.IsGameStarted)
             {
                 GlobalClass.IsPlaneSelect = false;
@@ -164,7 +164,7 @@ namespace AlliedAssaultSquadron
             {
                 GlobalClass.PFourPlaneNumber = 2;
             }
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             if (!GlobalClass.IsGameStarted)
             {
                 GlobalClass.IsPlaneSelect = false;
@@ -201,7 +201,7 @@ namespace AlliedAssaultSquadron
             {
                 GlobalClass.PFourPlaneNumber = 3;
             }
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             if (!GlobalClass.IsGameStarted)
             {
                 GlobalClass.IsPlaneSelect = false;
@@ -238,7 +238,7 @@ namespace AlliedAssaultSquadron
             {
                 GlobalClass.PFourPlaneNumber = 4;
             }
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             if (!GlobalClass.IsGameStarted)
             {
                 GlobalClass.IsPlaneSelect = false;
@@ -277,7 +277,7 @@ namespace AlliedAssaultSquadron
                 {
                     GlobalClass.PFourPlaneNumber = 5;
                 }
-                GlobalClass.GlobalVar = false;
+                GlobalClass.IsMenuOpen = false;
                 if (!GlobalClass.IsGameStarted)
                 {
                     GlobalClass.IsPlaneSelect = false;
@@ -299,7 +299,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsPlaneSelect = false;
             ScreenManager.RemoveScreen(this);
         }

@@ -76,11 +76,11 @@ namespace AlliedAssaultSquadron
             set { currentLevel_globalVar = value; }
         }
 
-        static bool m_globalVar = false;
-        public static bool GlobalVar
+        static bool IsMenuOpen_globalVar = false;
+        public static bool IsMenuOpen
         {
-            get { return m_globalVar; }
-            set { m_globalVar = value; }
+            get { return IsMenuOpen_globalVar; }
+            set { IsMenuOpen_globalVar = value; }
         }
 
         //////GameMenu(s) GLOBALVAR/////
@@ -121,7 +121,7 @@ namespace AlliedAssaultSquadron
         public static bool IsContinue
         {
             get { return IsContinue_globalVar; }
-            set { IsContinue_globalVar = value; ; }
+            set { IsContinue_globalVar = value; }
 
         }
 
@@ -158,11 +158,11 @@ namespace AlliedAssaultSquadron
             set { IsLevelOneStart_globalVar = value; }
         }
 
-        static bool IsLevelOneEnd_globalVar = false;
+        static bool IsLevelEnd_globalVar = false;
         public static bool IsLevelEnd
         {
-            get { return IsLevelOneEnd_globalVar; }
-            set { IsLevelOneEnd_globalVar = value; }
+            get { return IsLevelEnd_globalVar; }
+            set { IsLevelEnd_globalVar = value; }
         }
 
         static bool IsLevelTwoStart_globalVar = false;
@@ -380,15 +380,15 @@ namespace AlliedAssaultSquadron
             set { is_GameOver = value; }
         }
 
-        static bool s_globalVar = false;
+        static bool IsGameStarted_globalVar = false;
 
         /// <summary>
         /// Has a selection been made on the DifficultySelectMenu?
         /// </summary>
         public static bool IsGameStarted
         {
-            get { return s_globalVar; }
-            set { s_globalVar = value; }
+            get { return IsGameStarted_globalVar; }
+            set { IsGameStarted_globalVar = value; }
         }
 
         ///////////////////////////////////
@@ -397,12 +397,12 @@ namespace AlliedAssaultSquadron
         ////                           ////
         ///////////////////////////////////
 
-        static bool x_globalVar = false;
+        static bool IsBGSwap_globalVar = false;
 
         public static bool IsBGSwap
         {
-            get { return x_globalVar; }
-            set { x_globalVar = value; }
+            get { return IsBGSwap_globalVar; }
+            set { IsBGSwap_globalVar = value; }
         }
 
         ///////////////////////////////////
@@ -596,7 +596,7 @@ namespace AlliedAssaultSquadron
         public static void resetGlobalClass()
         {
 
-            m_globalVar = false;
+            IsMenuOpen_globalVar = false;
             IsPlaneSelect_globalVar = false;
             IsDifficultySelect_globalVar = false;
             planeSelect_shouldExit = false;
@@ -606,7 +606,7 @@ namespace AlliedAssaultSquadron
             Continues_globalVar = 3;
 
             IsLevelOneStart_globalVar = false;
-            IsLevelOneEnd_globalVar = false;
+            IsLevelEnd_globalVar = false;
             IsLevelTwoStart_globalVar = false;
             IsLevelTwoEnd_globalVar = false;
             IsLevelThreeStart_globalVar = false;
@@ -632,8 +632,8 @@ namespace AlliedAssaultSquadron
 
             is_GameOver = false;
 
-            s_globalVar = false;
-            x_globalVar = false;
+            IsGameStarted_globalVar = false;
+            IsBGSwap_globalVar = false;
             IsLevelOne_globalVar = false;
             IsLevelTwo_globalVar = false;
             IsLevelThree_globalVar = false;

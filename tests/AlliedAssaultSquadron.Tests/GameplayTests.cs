@@ -312,7 +312,7 @@ namespace AlliedAssaultSquadron.Tests
 
                 game.Press(Keys.Escape);
                 game.RunUntilTop<PauseMenuScreen>();
-                Assert.True(GlobalClass.GlobalVar);
+                Assert.True(GlobalClass.IsMenuOpen);
                 double paused = gameplay.levelTimer;
                 game.Frames(10);
                 Assert.Equal(paused, gameplay.levelTimer);
@@ -322,7 +322,7 @@ namespace AlliedAssaultSquadron.Tests
                 game.Press(Keys.Enter);
                 game.RunUntilTop<GameplayScreen>();
                 Assert.DoesNotContain(game.Screens, screen => screen is PauseMenuScreen);
-                Assert.False(GlobalClass.GlobalVar);
+                Assert.False(GlobalClass.IsMenuOpen);
 
                 double resumed = gameplay.levelTimer;
                 game.Frames(10);

@@ -36,7 +36,7 @@ namespace AlliedAssaultSquadron.Tests
 
                 GameplayScreen gameplay = game.RunUntilTop<GameplayScreen>(600);
                 Assert.Equal((Level)(level - 1), GlobalClass.CurrentLevel);
-                Assert.False(GlobalClass.GlobalVar);
+                Assert.False(GlobalClass.IsMenuOpen);
 
                 // Each of the boss's turrets stands at its own place (level five's boss shows none).
                 if (level != 5)

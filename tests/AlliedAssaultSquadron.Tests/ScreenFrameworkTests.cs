@@ -25,12 +25,12 @@ namespace AlliedAssaultSquadron.Tests
                 game.RunUntilTop<OptionsMenuScreen>();
                 Assert.True(GlobalClass.IsOptionsSelect);
 
-                GlobalClass.GlobalVar = true;
+                GlobalClass.IsMenuOpen = true;
                 game.Press(Keys.Escape);
                 game.RunUntilTop<MainMenuScreen>();
 
                 Assert.DoesNotContain(game.Screens, screen => screen is OptionsMenuScreen);
-                Assert.False(GlobalClass.GlobalVar);
+                Assert.False(GlobalClass.IsMenuOpen);
                 Assert.False(GlobalClass.IsOptionsSelect);
             }
         }

@@ -28,7 +28,7 @@ namespace AlliedAssaultSquadron
         {
             IsPopup = false;
 
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
 
             // Store the textures for use as BG for other Menus
             allTextures = textures;
@@ -64,7 +64,7 @@ namespace AlliedAssaultSquadron
         void EasySelected(object sender, PlayerIndexEventArgs e)
         {
             GlobalClass.GameDifficultySetting = 0;
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsDifficultySelect = false;
 
             GlobalClass.IsPlaneSelect = true;
@@ -77,7 +77,7 @@ namespace AlliedAssaultSquadron
         void NormalSelected(object sender, PlayerIndexEventArgs e)
         {
             GlobalClass.GameDifficultySetting = 1;
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsDifficultySelect = false;
 
             GlobalClass.IsPlaneSelect = true;
@@ -90,7 +90,7 @@ namespace AlliedAssaultSquadron
         void HardSelected(object sender, PlayerIndexEventArgs e)
         {
             GlobalClass.GameDifficultySetting = 2;
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsDifficultySelect = false;
 
             GlobalClass.IsPlaneSelect = true;
@@ -108,7 +108,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsDifficultySelect = false;
             ScreenManager.RemoveScreen(this);
 

@@ -1399,7 +1399,7 @@ namespace AlliedAssaultSquadron
 
         if (!otherScreenHasFocus && !coveredByOtherScreen)
         {
-            if (!GlobalClass.GlobalVar)
+            if (!GlobalClass.IsMenuOpen)
             {
                 if (OutOfLives())
                 {

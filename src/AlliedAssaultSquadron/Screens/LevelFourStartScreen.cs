@@ -14,7 +14,7 @@ namespace AlliedAssaultSquadron
             : base("Level 4: Pride of the Fatherland")
         {
             IsPopup = false;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
 
             allTextures = textures;
 
@@ -42,7 +42,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         void ContinueToGame(object sender, PlayerIndexEventArgs e)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsLevelFourStart = false;
 
             ExitScreen();

@@ -17,7 +17,7 @@ namespace AlliedAssaultSquadron
             : base(GlobalClass.CurrentLevel == Level.levelSix ? "Victory!" : "Mission Complete")
         {
             IsPopup = false;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
 
             allTextures = textures;
 
@@ -39,7 +39,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         void ContinueToNextLevel(object sender, PlayerIndexEventArgs e)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsLevelEnd = false;
 
             // The next level's start screen sets the current level, so it is

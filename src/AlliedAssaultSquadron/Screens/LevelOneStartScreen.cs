@@ -13,7 +13,7 @@ namespace AlliedAssaultSquadron
             : base("Level 1: The Mighty Zeppelin")
         {
             IsPopup = false;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
 
             allTextures = textures;
 
@@ -46,7 +46,7 @@ namespace AlliedAssaultSquadron
             if (!GlobalClass.IsGameStarted)
             {
                 GlobalClass.IsGameStarted = true;
-                GlobalClass.GlobalVar = false;
+                GlobalClass.IsMenuOpen = false;
                 GlobalClass.IsLevelOneStart = false;
                 
 
@@ -60,7 +60,7 @@ namespace AlliedAssaultSquadron
             else
             {
 
-                GlobalClass.GlobalVar = false;
+                GlobalClass.IsMenuOpen = false;
                 GlobalClass.IsLevelOneStart = false;
 
 
@@ -80,7 +80,7 @@ namespace AlliedAssaultSquadron
             {
 
                 GlobalClass.IsLevelOneStart = false;
-                GlobalClass.GlobalVar = false;
+                GlobalClass.IsMenuOpen = false;
                 GlobalClass.IsPlaneSelect = false;
 
                 

@@ -12,7 +12,7 @@ namespace AlliedAssaultSquadron
             : base("Level 2: The War Factory")
         {
             IsPopup = false;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
 
             allTextures = textures;
 
@@ -38,7 +38,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         void ContinueToGame(object sender, PlayerIndexEventArgs e)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             GlobalClass.IsLevelTwoStart = false;
 
             ExitScreen();

@@ -111,7 +111,7 @@ namespace AlliedAssaultSquadron
         /// </summary>
         protected virtual void OnCancel(PlayerIndex playerIndex)
         {
-            GlobalClass.GlobalVar = false;
+            GlobalClass.IsMenuOpen = false;
             ExitScreen();
         }
 

@@ -48,7 +48,7 @@ namespace AlliedAssaultSquadron
             : base("")
         {
             IsPopup = true;
-            GlobalClass.GlobalVar = true;
+            GlobalClass.IsMenuOpen = true;
 
             Vector2 logoPos = new Vector2(viewportRect.Width / 2 + 275, viewportRect.Height / 2 + 225);
 
