@@ -771,17 +771,17 @@ namespace AlliedAssaultSquadron
         // Checks if all of the boss's turrets are destroyed (alive == false)
         bool IsNoTurrets()
         {
-            int totalDead = 0;
+            int totalAlive = 0;
 
             for (int i = 0; i < Turrets.Length; i++)
             {
                 if (Turrets[i].alive == true)
                 {
-                    totalDead++;
+                    totalAlive++;
                 }
             }
 
-            if (totalDead > 0)
+            if (totalAlive > 0)
             {
                 return false;
             }

@@ -153,15 +153,15 @@ namespace AlliedAssaultSquadron
                         bullet.alt = true;
                     }
 
-                    float speedMulty = (float)((random.Next(100000) - 50000f) * 0.0000007F);
+                    float spread = (random.Next(100000) - 50000f) * 0.0000007F;
                     float speedModifier = random.Next(40) * 0.1F;
-                    bullet.velocity = new Vector2((float)Math.Cos((Math.PI / 2) + speedMulty) * (12 + speedModifier), (float)Math.Sin((Math.PI / 2) + speedMulty) * (14 + speedModifier));
+                    bullet.velocity = new Vector2((float)Math.Cos((Math.PI / 2) + spread) * (12 + speedModifier), (float)Math.Sin((Math.PI / 2) + spread) * (14 + speedModifier));
 
                     float distance = DistanceBetweenVectors(Vector2.Zero, bullet.velocity);
-                    float calc = getAngle(Vector2.Zero, bullet.velocity);
-                    calc += (rotation - (float)Math.PI / 2);
-                    bullet.velocity.X = (float)(Math.Cos(calc) * distance);
-                    bullet.velocity.Y = (float)(Math.Sin(calc) * distance);
+                    float angle = getAngle(Vector2.Zero, bullet.velocity);
+                    angle += (rotation - (float)Math.PI / 2);
+                    bullet.velocity.X = (float)(Math.Cos(angle) * distance);
+                    bullet.velocity.Y = (float)(Math.Sin(angle) * distance);
                     bullet.position = position + bullet.velocity;
                     bullet.rotation = rotation;
                     break;
@@ -251,13 +251,12 @@ namespace AlliedAssaultSquadron
             float dx = pointOne.X - pointTwo.X;
             float dy = pointOne.Y - pointTwo.Y;
 
-            return (float)(Math.Atan2(Convert.ToDouble(dy), Convert.ToDouble(dx)) - (Math.PI / 2));
+            return (float)(Math.Atan2(dy, dx) - (Math.PI / 2));
         }
 
         public float DistanceBetweenVectors(Vector2 vec1, Vector2 vec2)
         {
-            float difference = (float)(Math.Sqrt(Math.Pow(vec1.X - vec2.X, 2) + Math.Pow(vec1.Y - vec2.Y, 2)));
-            return difference;
+            return (float)(Math.Sqrt(Math.Pow(vec1.X - vec2.X, 2) + Math.Pow(vec1.Y - vec2.Y, 2)));
         }
 
         public void UpdateBullets(Rectangle viewportRect)

@@ -1602,7 +1602,7 @@ namespace AlliedAssaultSquadron
         {
             p1Overlay.scoreMultiplier = "";
         }
-        p1Overlay.bombsLeft = 3 - players[0].bombsLeft;
+        p1Overlay.bombsLeft = 3 - players[0].bombsDropped;
 
         p2Overlay.score = players[1].score;
         p2Overlay.livesLeft = players[1].livesLeft;
@@ -1626,7 +1626,7 @@ namespace AlliedAssaultSquadron
         {
             p2Overlay.scoreMultiplier = "";
         }
-        p2Overlay.bombsLeft = 3 - players[1].bombsLeft;
+        p2Overlay.bombsLeft = 3 - players[1].bombsDropped;
 
         p3Overlay.score = players[2].score;
         p3Overlay.livesLeft = players[2].livesLeft;
@@ -1650,7 +1650,7 @@ namespace AlliedAssaultSquadron
         {
             p3Overlay.scoreMultiplier = "";
         }
-        p3Overlay.bombsLeft = 3 - players[2].bombsLeft;
+        p3Overlay.bombsLeft = 3 - players[2].bombsDropped;
 
         p4Overlay.score = players[3].score;
         p4Overlay.livesLeft = players[3].livesLeft;
@@ -1674,7 +1674,7 @@ namespace AlliedAssaultSquadron
         {
             p4Overlay.scoreMultiplier = "";
         }
-        p4Overlay.bombsLeft = 3 - players[3].bombsLeft;
+        p4Overlay.bombsLeft = 3 - players[3].bombsDropped;
     }
 
     private void UpdatePlayersPlane()

@@ -48,7 +48,7 @@ namespace AlliedAssaultSquadron
         public int tmpsmokeInc;
         public Bomb[] bombs;
         public Rectangle[] bombDestRect;
-        public int bombsLeft;
+        public int bombsDropped;
         public bool bombRefill;
         public bool canBomb;
         private Animation thePlane;
@@ -185,7 +185,7 @@ namespace AlliedAssaultSquadron
             {
                 bombDestRect[count] = new Rectangle(0, 0, theReticle.reticle.Width, theReticle.reticle.Height);
             }
-            bombsLeft = 0;
+            bombsDropped = 0;
             bombs = new Bomb[MAXBOMB];
             for (int count = 0; count < MAXBOMB; ++count)
             {
@@ -193,7 +193,7 @@ namespace AlliedAssaultSquadron
             }
             newPlayerUI = content.Load<Texture2D>("Textures//UI//PressAtoJoin");
             newPlayPosition = new Vector2(200, 588);
-            playerPower = 20;
+            playerPower = (int)Powerup.none;
             scatterShot = false;
             scatterShotTwo = false;
             scatterShotThree = false;
@@ -255,7 +255,7 @@ namespace AlliedAssaultSquadron
         public void ChangePlane(Planes plane)
         {
             livesLeft = 3;
-            bombsLeft = 0;
+            bombsDropped = 0;
             playerPlane = plane.playerPlane;
             armor = 10 * plane.health;
             health = armor;
@@ -347,7 +347,7 @@ namespace AlliedAssaultSquadron
             }
             if (position.X > xScreenBoundMax)
             {
-                maxBankRight = ((220 - (position.X - (1280 - 380))) / 220) * bankingConst;
+                maxBankRight = ((220 - (position.X - xScreenBoundMax)) / 220) * bankingConst;
             }
             float tmpRotYSpeed = LeftStickPosition.Y * speed * (-3.4f);
             if (position.Y < zScreenBoundMax)
@@ -390,7 +390,7 @@ namespace AlliedAssaultSquadron
                 bank += 360;
             }
             bank += (bank / (-80));
-            int frame = (int)Math.Round((float)(bank / (float)10), 0);
+            int frame = (int)Math.Round(bank / 10, 0);
             thePlaneDriver.SetFrameIndex(frame);
         }
 
@@ -438,7 +438,6 @@ namespace AlliedAssaultSquadron
 
         private void FireBomb(float firingMechanism, Background[] backGround)
         {
-            Vector2 lastPosition = new Vector2(0.0f, 0.0f);
             
             
             if(currentTime > 500)
@@ -447,7 +446,7 @@ namespace AlliedAssaultSquadron
                 this.currentTime = 0;
             }
 
-            if ((firingMechanism >= 0.2f && (prevGamePadState.Triggers.Left < 0.2f && this.bombsLeft < 3)) && this.canBomb == true)
+            if ((firingMechanism >= 0.2f && (prevGamePadState.Triggers.Left < 0.2f && this.bombsDropped < MAXBOMB)) && this.canBomb == true)
             {
                 theReticle.storedRetPos.X = theReticle.retPos.X;
                 theReticle.storedRetPos.Y = theReticle.retPos.Y;
@@ -547,9 +546,9 @@ namespace AlliedAssaultSquadron
 
             if (this.bombRefill)
             {
-                this.bombsLeft = 0;
+                this.bombsDropped = 0;
                 this.bombRefill = false;
-                playerPower = 20;
+                playerPower = (int)Powerup.none;
             }
 
             foreach (Bomb bomb in bombs)
@@ -580,7 +579,7 @@ namespace AlliedAssaultSquadron
                     bomb.die();
                 }
             }
-            if (count == 3)
+            if (count == MAXBOMB)
             {
                 count = 0;
             }
@@ -630,12 +629,12 @@ namespace AlliedAssaultSquadron
                         }
                         float tX = this.tipPosition.X * flip;
                         float tY = this.tipPosition.Y;
-                        float ftLSA = this.bank * (0.5f + Math.Abs(this.bank / 360)) * 0.017453292f;
-                        tX = (float)(tX * Math.Cos(ftLSA) - (-10f) * Math.Sin(ftLSA));
+                        float bankAngle = this.bank * (0.5f + Math.Abs(this.bank / 360)) * 0.017453292f;
+                        tX = (float)(tX * Math.Cos(bankAngle) - (-10f) * Math.Sin(bankAngle));
                         smoke.position.X = position.X + (float)(tX * Math.Cos(rotation) - tY * Math.Sin(rotation));
                         smoke.position.Y = position.Y + (float)(tX * Math.Sin(rotation) + tY * Math.Cos(rotation));
                         smoke.velocity = new Vector2(0f, 5f);
-                        smoke.rotation = (float)Math.Atan2(smoke.position.Y - (lastPosition.Y + 5), smoke.position.X - lastPosition.X) + 1.5707964f;
+                        smoke.rotation = (float)Math.Atan2(smoke.position.Y - (lastPosition.Y + 5), smoke.position.X - lastPosition.X) + MathHelper.PiOver2;
                         smoke.currentFrame.Y = rnd.Next(9);
                         smoke.scale = 1.8f;
                         smoke.col.A = 150;
@@ -805,7 +804,7 @@ namespace AlliedAssaultSquadron
 
                 position += velocity;
 
-                int frame = (int)Math.Round((float)(bank / (float)10), 0);
+                int frame = (int)Math.Round(bank / 10, 0);
                 thePlaneDriver.SetFrameIndex(frame);
 
                 prevBank = bank;
@@ -864,7 +863,7 @@ namespace AlliedAssaultSquadron
                 {
                     bank += 360;
                 }
-                int frame = (int)Math.Round((float)(bank / (float)10), 0);
+                int frame = (int)Math.Round(bank / 10, 0);
                 thePlaneDriver.SetFrameIndex(frame);
                 if (scale < 0.05)
                 {
@@ -877,26 +876,26 @@ namespace AlliedAssaultSquadron
                     scatterShotTwo = false;
                     scatterShotThree = false;
                     isCluster = false;
-                    playerPower = 20;
+                    playerPower = (int)Powerup.none;
                     livesLeft--;
                     if (livesLeft == 0)
                     {
                         wasAlive = false;
                         killed = false;
-                        position = new Vector2((float)(viewportRect.Width / 2),
-                            (float)(viewportRect.Height / 2));
+                        position = new Vector2(viewportRect.Width / 2,
+                            viewportRect.Height / 2);
                     }
                     else
                     {
                         killed = false;                        
-                        position = new Vector2((float)(viewportRect.Width / 2),
-                            (float)(viewportRect.Height / 2));
+                        position = new Vector2(viewportRect.Width / 2,
+                            viewportRect.Height / 2);
                         alive = true;
                         wasKilled = true;
                         health = armor;
                         rotation = 0;
                         bank = 0;
-                        bombsLeft = 0;
+                        bombsDropped = 0;
                     }
                 }
                 prevBank = bank;
@@ -935,10 +934,10 @@ namespace AlliedAssaultSquadron
                    
 
                     bulletSpread = ((rnd.Next(100000) - 50000) * 0.0000007f);
-                    float bulletsSize = rnd.Next(40) * 0.1f;
+                    float speedModifier = rnd.Next(40) * 0.1f;
                     bullet.velocity = new Vector2(
-                        (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + bulletsSize),
-                        (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + bulletsSize));
+                        (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + speedModifier),
+                        (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + speedModifier));
 
 
                     bullet.position = this.position + bullet.velocity * 1.0f;
@@ -959,8 +958,8 @@ namespace AlliedAssaultSquadron
                     /* Determin velocity of current bomb based upon direction of bank, direction of background, and velocity of player's airplane*/
                     bomb.velocity.X = this.bank / 180.0f;
                     bomb.velocity.Y = this.velocity.Y - backGround[0].deltaY.Y;
-                    bombDestRect[this.bombsLeft] = new Rectangle((int)theReticle.storedRetPos.X, (int)theReticle.storedRetPos.Y, theReticle.reticle.Width, theReticle.reticle.Height);
-                    bombsLeft++;
+                    bombDestRect[this.bombsDropped] = new Rectangle((int)theReticle.storedRetPos.X, (int)theReticle.storedRetPos.Y, theReticle.reticle.Width, theReticle.reticle.Height);
+                    bombsDropped++;
                     
                     break;
                 }
@@ -972,27 +971,27 @@ namespace AlliedAssaultSquadron
         {
             switch (playerPower)
             {
-                case 0:
+                case (int)Powerup.caliber:
                     CaliberUpgrade(); break;
-                case 1:
+                case (int)Powerup.cluster:
                     ClusterBombs();
-                    playerPower = 20;
+                    playerPower = (int)Powerup.none;
                     break;
-                case 2:
+                case (int)Powerup.bombRefill:
                     BombRefill();
-                    playerPower = 20;
+                    playerPower = (int)Powerup.none;
                     break;
-                case 3:
+                case (int)Powerup.scatterShotTwo:
                     ScatterShotTwo(); break;
-                case 4:
+                case (int)Powerup.scatterShotThree:
                     ScatterShotThree(); break;
-                case 5:
+                case (int)Powerup.scatterShot:
                     ScatterShot(); break;
-                case 6:
+                case (int)Powerup.force:
                     SpecialDefenseShield();
-                    playerPower = 20;
+                    playerPower = (int)Powerup.none;
                     break;
-                case 7:
+                case (int)Powerup.airStrike:
                     SpecialPilotAirCallIn(theContentManagers, enemies, enemiesTwo, enemiesThree, enemiesFour, explosion, gameTime, powerups); break;
             }
         }
@@ -1004,7 +1003,7 @@ namespace AlliedAssaultSquadron
 
         public void ClusterBombs()
         {
-            if (bombsLeft < 3)
+            if (bombsDropped < MAXBOMB)
             {
                 isCluster = true;
             }
@@ -1047,7 +1046,7 @@ namespace AlliedAssaultSquadron
 
         public void SpecialPilotAirCallIn(ContentManager[] theContentManagers, Enemy[] enemies, Enemy[] enemiesTwo, Enemy[] enemiesThree, Enemy[] enemiesFour, List<Explosion> explosions, GameTime gameTime, Powerups[] powerups)
         {
-            int foo;
+            int thisPowerup;
 
             for (int count = 0; count < enemies.Length; ++count)
             {
@@ -1062,10 +1061,10 @@ namespace AlliedAssaultSquadron
                     // Powerup
                     if (!(rnd.Next(1, 50) < 35))
                     {
-                        foo = rnd.Next(0, 8);
-                        powerups[foo].alive = true;
-                        powerups[foo].position.X = enemies[count].position.X;
-                        powerups[foo].position.Y = enemies[count].position.Y;
+                        thisPowerup = rnd.Next(0, GameplayScreen.MAXPOWER);
+                        powerups[thisPowerup].alive = true;
+                        powerups[thisPowerup].position.X = enemies[count].position.X;
+                        powerups[thisPowerup].position.Y = enemies[count].position.Y;
                     }
                     enemies[count].health = (0.75) * (GlobalClass.GameDifficultySetting + 1) * enemies[count].getDifficulty(enemies[count].players) * 1.0;
                 }
@@ -1084,10 +1083,10 @@ namespace AlliedAssaultSquadron
                     // Powerup
                     if (!(rnd.Next(1, 50) < 35))
                     {
-                        foo = rnd.Next(0, 8);
-                        powerups[foo].alive = true;
-                        powerups[foo].position.X = enemiesTwo[count].position.X;
-                        powerups[foo].position.Y = enemiesTwo[count].position.Y;
+                        thisPowerup = rnd.Next(0, GameplayScreen.MAXPOWER);
+                        powerups[thisPowerup].alive = true;
+                        powerups[thisPowerup].position.X = enemiesTwo[count].position.X;
+                        powerups[thisPowerup].position.Y = enemiesTwo[count].position.Y;
                     }
                     enemiesTwo[count].health = 1;
                 }
@@ -1106,10 +1105,10 @@ namespace AlliedAssaultSquadron
                     // Powerup
                     if (!(rnd.Next(1, 50) < 35))
                     {
-                        foo = rnd.Next(0, 8);
-                        powerups[foo].alive = true;
-                        powerups[foo].position.X = enemiesThree[count].position.X;
-                        powerups[foo].position.Y = enemiesThree[count].position.Y;
+                        thisPowerup = rnd.Next(0, GameplayScreen.MAXPOWER);
+                        powerups[thisPowerup].alive = true;
+                        powerups[thisPowerup].position.X = enemiesThree[count].position.X;
+                        powerups[thisPowerup].position.Y = enemiesThree[count].position.Y;
                     }
                     enemiesThree[count].health = 1;
                 }
@@ -1128,15 +1127,15 @@ namespace AlliedAssaultSquadron
                     // Powerup
                     if (!(rnd.Next(1, 50) < 35))
                     {
-                        foo = rnd.Next(0, 8);
-                        powerups[foo].alive = true;
-                        powerups[foo].position.X = enemiesFour[count].position.X;
-                        powerups[foo].position.Y = enemiesFour[count].position.Y;
+                        thisPowerup = rnd.Next(0, GameplayScreen.MAXPOWER);
+                        powerups[thisPowerup].alive = true;
+                        powerups[thisPowerup].position.X = enemiesFour[count].position.X;
+                        powerups[thisPowerup].position.Y = enemiesFour[count].position.Y;
                     }
                     enemiesFour[count].health = 1;
                 }
             }
-            playerPower = 20;
+            playerPower = (int)Powerup.none;
         }
 
         public void ScatterShotActivate()
@@ -1159,7 +1158,7 @@ namespace AlliedAssaultSquadron
                         }
 
                         bulletSpread = ((rnd.Next(100000) - 50000) * 0.0000007f);
-                        float bulletsSize = rnd.Next(40) * 0.1f;
+                        float speedModifier = rnd.Next(40) * 0.1f;
 
                         if(scatterShot && !scatterShotTwo)
                         {
@@ -1174,8 +1173,8 @@ namespace AlliedAssaultSquadron
                             shipDirection = 60 * (float)Math.PI / 180;
                         }
                         bullet.velocity = new Vector2(
-                            (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + bulletsSize),
-                            (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + bulletsSize));
+                            (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + speedModifier),
+                            (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + speedModifier));
 
                         bullet.position.X += 20.0f;
                         bullet.position = this.position + bullet.velocity * 1.0f;
@@ -1207,13 +1206,13 @@ namespace AlliedAssaultSquadron
                         }
 
                         bulletSpread = ((rnd.Next(100000) - 50000) * 0.0000007f);
-                        float bulletsSize = rnd.Next(40) * 0.1f;
+                        float speedModifier = rnd.Next(40) * 0.1f;
 
                         shipDirection = 120 * (float)Math.PI / 180;
 
                         bullet.velocity = new Vector2(
-                            (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + bulletsSize),
-                            (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + bulletsSize));
+                            (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + speedModifier),
+                            (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + speedModifier));
 
                         bullet.position.X += 20.0f;
                         bullet.position = this.position + bullet.velocity * 1.0f;
@@ -1245,13 +1244,13 @@ namespace AlliedAssaultSquadron
                         }
 
                         bulletSpread = ((rnd.Next(100000) - 50000) * 0.0000007f);
-                        float bulletsSize = rnd.Next(40) * 0.1f;
+                        float speedModifier = rnd.Next(40) * 0.1f;
 
                         shipDirection = 60 * (float)Math.PI / 180;
 
                         bullet.velocity = new Vector2(
-                            (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + bulletsSize),
-                            (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + bulletsSize));
+                            (float)Math.Cos(rotation - shipDirection + bulletSpread) * (12f + speedModifier),
+                            (float)Math.Sin(rotation - shipDirection + bulletSpread) * (14f + speedModifier));
 
                         bullet.position.X += 20.0f;
                         bullet.position = this.position + bullet.velocity * 1.0f;
