@@ -339,7 +339,7 @@ namespace AlliedAssaultSquadron
         public void UpdateBomb(Background[] backGround, Rectangle viewportRect, GameTime gameTime)
         {
             int count = 0;
-            int alpha = 0;
+            int sinkCount = 0;
             foreach (Bomb b in bombs)
             {
                 if (b.alive)
@@ -350,16 +350,16 @@ namespace AlliedAssaultSquadron
                     {
                         b.scale -= .15f;
                         b.fallTime = 0;
-                        alpha++;
+                        sinkCount++;
                         if (b.scale < 0)
                         {
                             b.die();
                         }
                     }
-                    if (alpha > 5)
+                    if (sinkCount > 5)
                     {
                         b.die();
-                        alpha = 0;
+                        sinkCount = 0;
                     }
                     count++;
                 }
@@ -433,7 +433,7 @@ namespace AlliedAssaultSquadron
                     }
                     else
                     {
-                        float health01 = ((float)health / (float)armor);
+                        float health01 = health / armor;
                         if (s.smokeType == 0 && health01 < 0.5f)
                         {
                             float t = 100 - rnd.Next(MAXSMOKE) * health01;//health decreases chance of small smoke and increases chance of medium smoke
@@ -537,10 +537,10 @@ namespace AlliedAssaultSquadron
 
         public void Draw(SpriteBatch theSpriteBatch, float layerDepth)
         {
-            Color colorYellow;
-            colorYellow = new Color();
-            colorYellow = Color.Blue;
-            colorYellow.A = 70;
+            Color colorBlue;
+            colorBlue = new Color();
+            colorBlue = Color.Blue;
+            colorBlue.A = 70;
             if (alive)
             {
                 if (isRed || isScatterRed || isScatterTwoRed || isScatterThreeRed)
@@ -578,7 +578,7 @@ namespace AlliedAssaultSquadron
                                                  currentFrame.Y * frameSize.Y,
                                                  frameSize.X,
                                                  frameSize.Y),
-                                                 colorYellow,
+                                                 colorBlue,
                                                  rotation,
                                                  center,
                                                  scale,

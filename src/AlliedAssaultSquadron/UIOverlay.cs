@@ -58,11 +58,11 @@ namespace AlliedAssaultSquadron
 
         public bool planeUnlock;
 
-        public UIOverlay(ContentManager theContentManager, string theAssetName, string theOtherAsset, string theGamerTag, Color playerColor, int playerNumber)
+        public UIOverlay(ContentManager theContentManager, string theAssetName, string theLivesAsset, string theGamerTag, Color playerColor, int playerNumber)
         {
             uITexture = theContentManager.Load<Texture2D>(theAssetName);
 
-            uiTextureLives = theContentManager.Load<Texture2D>(theOtherAsset);
+            uiTextureLives = theContentManager.Load<Texture2D>(theLivesAsset);
 
             frameRectangle = new Rectangle((int)position.X, (int)position.Y, uITexture.Width, uITexture.Height);
             
@@ -122,7 +122,7 @@ namespace AlliedAssaultSquadron
 
             if (scoreMultiplier != "")
             {
-                theSpriteBatch.DrawString(uIFontLives, scoreMultiplier.ToString(), multiplierPosition, color);
+                theSpriteBatch.DrawString(uIFontLives, scoreMultiplier, multiplierPosition, color);
             }
         }
 

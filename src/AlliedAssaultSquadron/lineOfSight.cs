@@ -39,13 +39,13 @@ namespace AlliedAssaultSquadron
             if (los > 1) los = 1.0f;
             if (parallel > 1) parallel = 1.0f;
 
-            float dis = (float)(distance / 10);
+            float dis = distance / 10;
             if (dis > 100)
             {
                 dis = 100;
             }
 
-            score = (float)((100 - los * 100) + (100 - dis));
+            score = (100 - los * 100) + (100 - dis);
 
             rotation =0;
         }

@@ -18,8 +18,8 @@ namespace AlliedAssaultSquadron
         Texture2D SourceImage;
         int Width;
         int Height;
-        byte XIndex;
-        byte YIndex;
+        byte NumRows;
+        byte NumCols;
         Vector2 Origin;
 
         List<Rectangle> Frame;
@@ -31,8 +31,8 @@ namespace AlliedAssaultSquadron
             this.SourceImage = sourceImage;
             this.Width = xSize;
             this.Height = ySize;
-            this.XIndex = numRows;
-            this.YIndex = numCol;
+            this.NumRows = numRows;
+            this.NumCols = numCol;
 
             this.Origin = new Vector2(Width / 2, Height / 2);
 

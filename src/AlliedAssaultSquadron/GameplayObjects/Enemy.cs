@@ -157,10 +157,6 @@ namespace AlliedAssaultSquadron
             enemyPlane = content.Load<Texture2D>(theAssetName);
             enemyBuilding = null;
             players = newPlayers;
-            if (players == null)
-            {
-                players = null;
-            }
 
 
 
@@ -501,7 +497,7 @@ namespace AlliedAssaultSquadron
             //friction/recovery
             bank += bank / -20;
 
-            int index = (int)Math.Round((double)(bank / 10f), 0);
+            int index = (int)Math.Round(bank / 10f, 0);
 
             animationDriver.SetFrameIndex(index);
 
@@ -546,8 +542,6 @@ namespace AlliedAssaultSquadron
         #region Bombing
         void FireBomb(Background[] backGround)
         {
-            Vector2 BombVelocity = new Vector2(0, 0);
-
             if (currentTime > 2) //bomber rate of fire
             {
                 canBomb = true;
@@ -1416,7 +1410,6 @@ namespace AlliedAssaultSquadron
         #region Enemy AI
         public void EnemyAI(NewPlayer[] players, AIPlane bomber, AIPlane supplyPlane, GameTime gameTime, Background[] backgrounds)
         {
-            Random rnd = new Random();
             los = false;
             int target = -1;
 
@@ -1691,7 +1684,6 @@ namespace AlliedAssaultSquadron
 
                 rotation = (float)Math.Atan2(velocity.Y, velocity.X) + MathHelper.PiOver2;
 
-                Vector2 direction = velocity;
                 #endregion
 
                 velocity *= 4.1f;
