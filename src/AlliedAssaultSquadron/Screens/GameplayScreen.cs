@@ -276,7 +276,7 @@ namespace AlliedAssaultSquadron
     {
         backgrounds = new Background[MAXBACK];
 
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < MAXBACK; i++)
         {
             switch(GlobalClass.CurrentLevel)
             {
@@ -1141,16 +1141,16 @@ namespace AlliedAssaultSquadron
         players = new NewPlayer[MAXPLAYERS];
         for (int i = 0; i < MAXPLAYERS; i++)
         {
-            int temp = 0;
+            int planeNumber = 0;
             switch (i)
             {
-                case 0: temp = GlobalClass.POnePlaneNumber; break;
-                case 1: temp = GlobalClass.PTwoPlaneNumber; break;
-                case 2: temp = GlobalClass.PThreePlaneNumber; break;
-                case 3: temp = GlobalClass.PFourPlaneNumber; break;
+                case 0: planeNumber = GlobalClass.POnePlaneNumber; break;
+                case 1: planeNumber = GlobalClass.PTwoPlaneNumber; break;
+                case 2: planeNumber = GlobalClass.PThreePlaneNumber; break;
+                case 3: planeNumber = GlobalClass.PFourPlaneNumber; break;
             }
 
-            players[i] = new NewPlayer(theContent, ScreenManager, planes[temp], i);
+            players[i] = new NewPlayer(theContent, ScreenManager, planes[planeNumber], i);
             players[i].theReticle.retAdj.X = 0;
             players[i].theReticle.retAdj.Y = -200;
             players[i].theReticle.retPos = players[i].position + players[i].theReticle.retAdj;
@@ -1289,7 +1289,7 @@ namespace AlliedAssaultSquadron
     private void LoadPowerups()
     {
 
-        powerup = new Powerups[8];
+        powerup = new Powerups[MAXPOWER];
 
         for (int i = 0; i < powerup.Length; i++)
         {
@@ -1575,7 +1575,7 @@ namespace AlliedAssaultSquadron
                 {
                     players[i].wasKilled = false;
                     invulTimer[i] = 0;
-                    players[i].playerPower = 20;
+                    players[i].playerPower = (int)Powerup.none;
                 }
             }
         }
@@ -2587,11 +2587,11 @@ namespace AlliedAssaultSquadron
 
     private void EnemyBulletAndPlayerCollision(Enemy[] enemy,int p, GameTime gameTime)
     {
-        foreach (Enemy enemies in enemy)
+        foreach (Enemy theEnemy in enemy)
         {
-            if (enemies.alive)
+            if (theEnemy.alive)
             {
-                foreach (Bullet enemyBullet in enemies.bullets)
+                foreach (Bullet enemyBullet in theEnemy.bullets)
                 {
                     if (enemyBullet.alive)
                     {
@@ -2605,7 +2605,7 @@ namespace AlliedAssaultSquadron
                         {
                             if (bomber.AIRec.Intersects(enemyBullet.CollisionBox) && !bossTime)
                             {
-                                if (!bomber.AIRec.Intersects(enemies.CollisionBox))
+                                if (!bomber.AIRec.Intersects(theEnemy.CollisionBox))
                                 {
                                     enemyBullet.alive = false;
                                     bomber.DecreaseHealth();
@@ -2858,7 +2858,7 @@ namespace AlliedAssaultSquadron
         {
             if (GlobalClass.CurrentLevel == Level.levelFive && bossTime)
             {
-                thisPowerup = 2;
+                thisPowerup = (int)Powerup.bombRefill;
             }
             else
             {
@@ -3611,9 +3611,9 @@ namespace AlliedAssaultSquadron
                 power.Draw(spriteBatch, .7f);
         }
 
-        foreach (Explosion explode in Explosions)
+        foreach (Explosion explosion in Explosions)
         {
-            explode.Draw(spriteBatch);
+            explosion.Draw(spriteBatch);
         }
 
         foreach (Background back in close)
