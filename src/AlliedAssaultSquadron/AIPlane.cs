@@ -155,7 +155,7 @@ namespace AlliedAssaultSquadron
             }
 
             //Color
-            colorNormal = new Color(255, 255, 255, 255);
+            colorNormal = Color.White;
             colorRed = new Color(255, 0, 0, 250);
             isRed = false;
             isScatterRed = false;

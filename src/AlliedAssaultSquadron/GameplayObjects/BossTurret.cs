@@ -99,7 +99,7 @@ namespace AlliedAssaultSquadron
             altAltTexture = theContentManager.Load<Texture2D>("Textures//Bosses//gunboom");
             altAltAltTexture = theContentManager.Load<Texture2D>("Textures//Test//TurretTestImage");
             
-            colorNormal = new Color(255, 255, 255, 255);
+            colorNormal = Color.White;
             colorRed = new Color(255, 0, 0, 250);
             isRed = false;
             isScatterRed = false;

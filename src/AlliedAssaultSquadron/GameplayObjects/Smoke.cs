@@ -98,7 +98,7 @@ namespace AlliedAssaultSquadron
             smokeCellMulti = 1;
             smokeFade = 1;
 
-            col = new Color(255,255,255,255);
+            col = Color.White;
         }
 
         public void UpdateSmoke(Rectangle viewportRect)

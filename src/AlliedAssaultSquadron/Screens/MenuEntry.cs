@@ -33,7 +33,7 @@ namespace AlliedAssaultSquadron
 
         int rank;
         Vector2 rankPosition;
-        double result;
+        double rankColumn;
 
         /// <summary>
         /// The position at which the entry is drawn.
@@ -155,7 +155,7 @@ namespace AlliedAssaultSquadron
             this.currentFrame = new Point(0, 0);
             this.rankPosition = theRankPosition;
 
-            result = rank % 4;
+            rankColumn = rank % 4;
 
             isText = false;
             isRecords = true;
@@ -176,7 +176,7 @@ namespace AlliedAssaultSquadron
             else
                 selectionFade = Math.Max(selectionFade - fadeSpeed, 0);
 
-            currentFrame.X = (int)(result);
+            currentFrame.X = (int)(rankColumn);
             currentFrame.Y = rank / 4;
         }
 

@@ -240,7 +240,7 @@ namespace AlliedAssaultSquadron
 
             spriteBatch.Draw(overlayTexture, position, null, Color.White);
 
-            spriteBatch.Draw(pauseTexture, position, null, new Color(255, 255, 255, 255));
+            spriteBatch.Draw(pauseTexture, position, null, Color.White);
 
             overlayObject.Draw(spriteBatch);
 

@@ -238,8 +238,8 @@ namespace AlliedAssaultSquadron
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
             Vector2 textSize = font.MeasureString(message);
             Vector2 textPosition = (viewportSize - textSize) / 2;
-            Vector2 logoPosition = viewportSize / 2;
-            Rectangle l = new Rectangle((int)logoPosition.X, (int)logoPosition.Y, gradientTexture.Width, gradientTexture.Height);
+            Vector2 boxPosition = viewportSize / 2;
+            Rectangle l = new Rectangle((int)boxPosition.X, (int)boxPosition.Y, gradientTexture.Width, gradientTexture.Height);
 
             Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 

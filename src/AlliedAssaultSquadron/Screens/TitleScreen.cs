@@ -30,7 +30,7 @@ namespace AlliedAssaultSquadron
         Texture2D backgroundTexture;
 
         bool isStartPressed;
-        bool isMenuOpened;
+        bool isMainMenuShown;
 
         #endregion
 
@@ -133,9 +133,9 @@ namespace AlliedAssaultSquadron
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
-            if (isStartPressed && !isMenuOpened && GlobalClass.Returned)
+            if (isStartPressed && !isMainMenuShown && GlobalClass.Returned)
             {
-                isMenuOpened = true;
+                isMainMenuShown = true;
 
                 LoadingScreen.Load(ScreenManager, false, GlobalClass.ControllingPlayer,
                                    new BackgroundScreen(), new MainMenuScreen(allTextures));
